@@ -1,0 +1,126 @@
+namespace Startron
+{
+    class StoryProcessing
+    {
+        public static void Process()
+        {
+            if (GameState.storyPoint == 0 && GameState.cosmosClock == 10 && GameState.transmissions.Count == 0)
+            {
+                GameUtil.SendTransmission(0, 0, 1, GameState.text.GetText("story1"));
+            }
+
+            if (GameState.storyPoint == 0 && GameState.perspective == 5)
+            {
+                GameUtil.SendTransmission(0, GameState.text.GetText("story2"));
+                GameState.storyPoint++;
+            }
+
+            if (GameState.storyPoint == 1 &&
+                InventoryUtil.GetAmount(GameState.inventory, 133) >= 2 &&
+                InventoryUtil.GetAmount(GameState.inventory, 128) >= 1 &&
+                InventoryUtil.GetAmount(GameState.inventory, 129) >= 1 &&
+                InventoryUtil.GetAmount(GameState.inventory, 136) >= 4 &&
+                InventoryUtil.GetAmount(GameState.inventory, 141) >= 7
+            )
+            {
+                GameUtil.SendTransmission(0, GameState.text.GetText("story3"));
+                GameState.storyPoint++;
+            }
+
+            if (GameState.storyPoint == 2)
+            {
+                var hasShrine = false;
+                var couldWeldSalvagers = false;
+                
+                if (GameState.inEntity > -1)
+                {
+                    var e = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
+
+                    if (e.map != null)
+                    {
+                        var area = e.height / 2;
+                        
+                        for (int i = 0; i < e.width; i++)
+                        {
+                            for (int j = 0; j < area; j++)
+                            {
+                                if (e.map[i, j + area] == 105)
+                                {
+                                    hasShrine = true;
+
+                                    if ((e.map[i, j] >= 2 && e.map[i, j] <= 10) || (e.map[i, j] >= 12 && e.map[i, j] <= 14))
+                                    {
+                                        couldWeldSalvagers = true;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    
+                    if (hasShrine == true)
+                    {
+                        if (couldWeldSalvagers == true)
+                        {
+                            GameUtil.SendTransmission(0, GameState.text.GetText("story4"));
+                            GameState.storyPoint++;
+                        }
+                        else
+                        {
+                            GameUtil.SendTransmission(0, GameState.text.GetText("story4N"));
+                        }
+                    }
+                }
+            }
+
+            if (GameState.storyPoint == 3 && GameState.poweredMineFlag == true)
+            {
+                GameUtil.SendTransmission(0, GameState.text.GetText("story5"));
+                GameState.storyPoint++;
+            }
+
+            if (GameState.storyPoint == 4)
+            {
+                var hasShrine = false;
+
+                if (GameState.inEntity > -1)
+                {
+                    var e = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
+
+                    if (e.map != null)
+                    {
+                        var area = e.height / 2;
+
+                        for (int i = 0; i < e.width; i++)
+                        {
+                            for (int j = 0; j < area; j++)
+                            {
+                                if (e.map[i, j] == 107)
+                                {
+                                    hasShrine = true;
+                                }
+                            }
+                        }
+                    }
+                }
+
+                if (hasShrine == true)
+                {
+                    GameUtil.SendTransmission(0, GameState.text.GetText("story6"));
+                    GameState.storyPoint++;
+                }
+            }
+
+            if (GameState.storyPoint == 5 && GameState.poweredRefineryFlag == true)
+            {
+                GameUtil.SendTransmission(0, GameState.text.GetText("story7"));
+                GameState.storyPoint++;
+            }
+
+            if (GameState.storyPoint == 6 && GameState.poweredYardFlag == true)
+            {
+                GameUtil.SendTransmission(0, GameState.text.GetText("story8"));
+                GameState.storyPoint++;
+            }
+        }
+    }
+}

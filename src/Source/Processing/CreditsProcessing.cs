@@ -1,0 +1,50 @@
+namespace Startron
+{
+	class CreditsProcessing
+	{
+		private static long lastMoveTime = 0;
+
+		public static void Process(Input input)
+		{
+			if (GameState.keyLock)
+			{
+				GameState.mode = 3;
+			}
+
+			long millis = ProgramUtil.GetMillis();
+			
+			if (millis >= lastMoveTime + Constant.CREDITS_UPDATE_INTERVAL)
+			{
+				GameState.menuStarsX++;
+
+				if (GameState.creditsPosition1 > -GameState.midScreenX)
+				{
+					GameState.creditsPosition2 = GameState.midScreenX;
+					GameState.creditsPosition1 -= 4;
+				}
+				else if (GameState.creditsPosition1 < -GameState.midScreenX)
+				{
+					if (GameState.creditsPosition2 > -GameState.midScreenX)
+					{
+						GameState.creditsPosition2 -= 32;
+					}
+					else
+					{
+						ReadUtil.CheckForCosmos(GameState.cosmosName);
+
+						if (GameState.cosmosExists)
+						{
+							GameState.mode = 3;
+						}
+						else
+						{
+							GameState.mode = 2;
+						}
+					}
+				}
+
+				lastMoveTime = millis;
+			}
+		}
+	}
+}

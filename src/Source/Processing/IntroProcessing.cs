@@ -1,0 +1,36 @@
+namespace Startron
+{
+	class IntroProcessing
+	{
+		private static short frameCount = 0;
+		private static long lastMoveTime = 0;
+
+		public static void Process(Input input)
+		{
+			if (GameState.keyLock)
+			{
+				GameState.mode = 3;
+			}
+
+			long millis = ProgramUtil.GetMillis();
+
+			if (millis >= lastMoveTime + Constant.INTRO_UPDATE_INTERVAL)
+			{
+				frameCount++;
+				GameState.introFrame++;
+
+				if (GameState.introSlide >= Constant.INTRO_SLIDES.Length)
+				{
+					GameState.mode = 3;
+				}
+				else if (frameCount > Constant.INTRO_SLIDES[GameState.introSlide].displayFor)
+				{
+					frameCount = 0;
+					GameState.introSlide++;
+				}
+
+				lastMoveTime = millis;
+			}
+		}
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Threading.Tasks;
+using System.Runtime.InteropServices;
+
+namespace Startron {
+  class Program {
+    private static Input input;
+    private static Game game;
+    private static Task inputThread;
+
+    static void Main (string[] arguments) {
+      ProgramUtil.isWindows = RuntimeInformation.IsOSPlatform(OSPlatform.Windows);
+      InitialisationUtil.ResetSettings();
+      ReadUtil.LoadConfig();
+      Console.TreatControlCAsInput = true;
+      if (ProgramUtil.isWindows) {
+        SetupWindows();
+      } else {
+        SetupLinux();
+      }
+      input = new Input();
+      inputThread = new Task(() => {
+        input.Update(GameState.mode);
+      });
+      inputThread.Start();
+      DrawUtil.CreateScreen(GameState.screenWidth, GameState.screenHeight);
+      while (GameState.mode != Mode.EXIT) {
+        game.Process(input);
+        DrawUtil.ClearScreenBuffer();
+        game.Draw();
+        DrawUtil.Render();
+      }
+      if (!ProgramUtil.isWindows) {
+        LinuxConsole.End();
+      }
+      Environment.Exit(0);
+    }
+    private static void SetupWindows() {
+      try {
+        WindowsConsole.SetupConsole(GameState.text.GetText("title"), (short)120, GameState.squished ? (short)50 : (short)60, 400, 40);
+        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+      } catch (Exception) {
+        GameState.squished = true;
+        WindowsConsole.SetupConsole(GameState.text.GetText("title"), (short)120, GameState.squished ? (short)50 : (short)60, 400, 40);
+        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+      }
+    }
+    private static void SetupLinux() {
+      try {
+        LinuxConsole.SetupConsole((short)120, GameState.squished ? (short)50 : (short)60);
+        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+      } catch (Exception) {
+        GameState.squished = true;
+        LinuxConsole.SetupConsole((short)120, GameState.squished ? (short)50 : (short)60);
+        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+      }
+    }
+  }
+}
