@@ -83,6 +83,15 @@ namespace Startron
         public const byte DRAW_SIZE_Y = 12;
 
         public const byte MATERIAL_LOOT_TABLE_PASSES = 4;
+        public const byte LOOT_TYPE_ID = 0;
+        public const byte LOOT_MAX_AMOUNT_ID = 1;
+        public const byte LOOT_CHANCE_ID = 2;
+        public const byte MIN_LOOT_QUANTITY = 1;
+        public const byte SHIPSET1_DROP_CHANCE = 20;
+        public const byte DUST_ANGLE_NOISE = 20;
+
+        public const byte RESOURCE_TYPE = 0;
+        public const byte RESOURCE_QUANTITY = 1;
 
         public const byte MAX_PATRON_CONVERSATION = 19;
 
@@ -509,6 +518,7 @@ namespace Startron
         public const short BUG_FREQUENCY = 100;
         public const short DAMAGE_FREQUENCY = 5000;
         public const short SHIP_ATTENTION_SPAN = 200;
+        public const short ROTATION = 360;
 
         public const short SYSTEM_COUNT = 128;
         public const short SYSTEM_DISTANCE_SPREAD = 3;
@@ -650,6 +660,7 @@ namespace Startron
         public const float DUST_PARTICLE_VELOCITY = 0.2f;
 
         public const double RAD_VALD = 0.017453292519943295;
+        public const double ROTATION_TO_DISTANCE = 0.5;
 
         public const char TRANSPARENT_CHARACTER = '₧';
 

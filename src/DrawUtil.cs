@@ -1249,45 +1249,45 @@ namespace Startron
       {
          switch (type)
          {
-            case StarClass.O:
+            case Constant.SYS_RED_SUN:
             default:
                DrawSun(12, 4, centrePosX, centrePosY, 21);
                break;
 
-            case StarClass.B:
+            case Constant.SYS_YELLOW_SUN:
                DrawSun(14, 6, centrePosX, centrePosY, 11);
                break;
 
-            case StarClass.A:
+            case Constant.SYS_BLUE_SUN:
                DrawSun(11, 1, centrePosX, centrePosY, 19);
                break;
 
-            case StarClass.F:
+            case Constant.SYS_WHITE_SUN:
                DrawSun(15, 7, centrePosX, centrePosY, 11);
                break;
 
-            case StarClass.G:
+            case Constant.SYS_BROWN_SUN:
                DrawSun(6, 4, centrePosX, centrePosY, 7);
                break;
 
-            case StarClass.K:
+            case Constant.SYS_BINARY:
                DrawSun(14, 6, centrePosX - 9, centrePosY - 4, 9);
                DrawSun(14, 6, centrePosX + 9, centrePosY + 4, 9);
                break;
 
-            case StarClass.M:
+            case Constant.SYS_NEUTRON:
                DrawSun(15, 11, centrePosX, centrePosY, 3);
                break;
 
-            case StarClass.Nebula:
+            case Constant.SYS_NEBULA:
                DrawNebula(centrePosX, centrePosY, 150, 2, 0.1f * (GameState.inSystem % 10));
                break;
 
-            case StarClass.Singularity:
+            case Constant.SYS_BLACK_HOLE:
                DrawFilledCircle(0, centrePosX, centrePosY, 19);
                break;
 
-            case StarClass.Wormhole:
+            case Constant.SYS_WORM_HOLE:
                DrawWormHole(centrePosX, centrePosY, 20, 2, 0.1f * (GameState.inSystem % 10));
                break;
          }

@@ -40,7 +40,7 @@ namespace Startron
         {
             switch(GameState.mode)
             {
-                case Constant.INTRO:
+                case Constant.MODE_INTRO:
                     if (ProgramUtil.isWindows)
                     {
                         try
@@ -54,11 +54,11 @@ namespace Startron
                     IntroProcessing.Process(input);
                     break;
 
-                case Constant.CREDITS:
+                case Constant.MODE_CREDITS:
                     CreditsProcessing.Process(input);
                     break;
 
-                case Constant.MENU:
+                case Constant.MODE_MENU:
                     if (ProgramUtil.isWindows)
                     {
                         try
@@ -74,7 +74,7 @@ namespace Startron
                     MenuProcessing.Process(input);
                     break;
 
-                case Constant.PLAY:
+                case Constant.MODE_GAME:
                     if (ProgramUtil.isWindows)
                     {
                         ProcessMusic(input, musicGame);
@@ -87,19 +87,19 @@ namespace Startron
 
                     switch (GameState.perspective)
                     {
-                        case Constant.BRIDGE:
+                        case Constant.PERS_BRIDGE:
                             BridgeProcessing.Process(input);
                             break;
-                        case Constant.CARGOBAY:
+                        case Constant.PERS_CARGO_BAY:
                             CargoBayProcessing.Process(input);
                             break;
-                        case Constant.ENGINEERING:
+                        case Constant.PERS_ENGINEERING:
                             EngineeringProcessing.Process(input);
                             break;
-                        case Constant.STATION:
+                        case Constant.PERS_STATION:
                             StationProcessing.Process(input);
                             break;
-                        case Constant.READYROOM:
+                        case Constant.PERS_READYROOM:
                             ReadyroomProcessing.Process(input);
                             break;
                         default:
@@ -109,10 +109,10 @@ namespace Startron
 
                     switch (GameState.location)
                     {
-                        case Constant.SYSTEM:
+                        case Constant.LOC_SYSTEM:
                             SystemProcessing.Process(input);
                             break;
-                        case Constant.BODY:
+                        case Constant.LOC_BODY:
                             BodyProcessing.Process(input);
                             break;
                         default:
@@ -142,43 +142,43 @@ namespace Startron
         {
             switch(GameState.mode)
             {
-                case Constant.INTRO:
+                case Constant.MODE_INTRO:
                     IntroRendering.Draw();
                     break;
 
-                case Constant.CREDITS:
+                case Constant.MODE_CREDITS:
                     CreditsRendering.Draw();
                     break;
 
-                case Constant.MENU:
+                case Constant.MODE_MENU:
                     MenuRendering.Draw();
                     break;
 
-                case Constant.PLAY:
+                case Constant.MODE_GAME:
                     switch (GameState.perspective)
                     {
-                        case Constant.BRIDGE:
+                        case Constant.PERS_BRIDGE:
                             BridgeRendering.Draw();
                             break;
-                        case Constant.CARGOBAY:
+                        case Constant.PERS_CARGO_BAY:
                             CargoBayRendering.Draw();
                             break;
-                        case Constant.ENGINEERING:
+                        case Constant.PERS_ENGINEERING:
                             EngineeringRendering.Draw();
                             break;
-                        case Constant.STATION:
+                        case Constant.PERS_STATION:
                             StationRendering.Draw();
                             break;
-                        case Constant.READYROOM:
+                        case Constant.PERS_READYROOM:
                             ReadyroomRendering.Draw();
                             break;
                         default:
                             switch (GameState.location)
                             {
-                                case Constant.SYSTEM:
+                                case Constant.LOC_SYSTEM:
                                     SystemRendering.Draw();
                                     break;
-                                case Constant.BODY:
+                                case Constant.LOC_BODY:
                                     BodyRendering.Draw();
                                     break;
                                 default:
@@ -252,7 +252,7 @@ namespace Startron
                     GameState.cosmosExists = false; // will force cosmos to restart from saved position
                     GameUtil.SetMessage(null);
                     ProgramUtil.Save();
-                    GameState.mode = Constant.MENU;
+                    GameState.mode = Constant.MODE_MENU;
                 }
 
                 if (input.gravKey)

@@ -31,7 +31,7 @@ namespace Startron
         public static byte captainsLogLine = 0;
         public static byte supplyTicks = 0;
         public static byte languageSelector = 0;
-        public static byte mode = Constant.CREDITS;
+        public static byte mode = Constant.MODE_CREDITS;
         public static byte perspective = 0;
         public static byte location = 0;
         public static byte storyPoint = 0;

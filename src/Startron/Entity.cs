@@ -28,7 +28,7 @@ namespace Startron {
       this.subType = subType;
       this.distance = distance;
       this.angle = angle;
-      if (type == EntityType.SPACE_STATION) {
+      if (type == Constant.ENT_SHIP) {
         x = distance;
         y = angle;
       }
@@ -43,7 +43,7 @@ namespace Startron {
         type = byte.Parse(entityDetails[1]);
         distance = int.Parse(entityDetails[2]);
         angle = int.Parse(entityDetails[3]);
-        if (type == EntityType.SPACE_STATION) {
+        if (type == Constant.ENT_SHIP) {
           x = distance;
           y = angle;
         }
@@ -113,35 +113,35 @@ namespace Startron {
     }
     private void CreateEmptyMap (byte type) {
       switch (type) {
-      case EntityType.TERRESTRIAL:
+      case Constant.ENT_ROCKS:
         width = 64;
         height = 64;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
-      case EntityType.ARBOREAL:
+      case Constant.ENT_MOON:
         width = 128;
         height = 64;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
-      case EntityType.AQUATIC:
+      case Constant.ENT_PLANET:
         width = 256;
         height = 128;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
-      case EntityType.ARID:
+      case Constant.ENT_GAS_GIANT:
         width = 128;
         height = 128;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
-      case EntityType.ASTEROID:
+      case Constant.ENT_MATERIAL:
         break;
-      case EntityType.SPACE_STATION:
+      case Constant.ENT_SHIP:
         break;
-      case EntityType.ARTIFICIAL:
+      case Constant.ENT_STATION:
         width = 32;
         height = 16;
         map = new byte[width, height];
@@ -151,7 +151,7 @@ namespace Startron {
     }
     public void ModifyRating (byte ratingType, short amount) {
       switch (ratingType) {
-      case Rating.SCIENCE:
+      case Constant.RATING_SCIENCE:
       default:
         if ((short)(ratingScience + amount) > 255)
           ratingScience = 255;
@@ -160,7 +160,7 @@ namespace Startron {
         else
           ratingScience = (byte)(ratingScience + amount);
         break;
-      case Rating.TOURISM:
+      case Constant.RATING_TOURISM:
         if ((short)(ratingTourism + amount) > 255)
           ratingTourism = 255;
         else if ((short)(ratingTourism + amount) < 0)
@@ -168,7 +168,7 @@ namespace Startron {
         else
           ratingTourism = (byte)(ratingTourism + amount);
         break;
-      case Rating.PRODUCTION:
+      case Constant.RATING_PRODUCTION:
         if ((short)(ratingProduction + amount) > 255)
           ratingProduction = 255;
         else if ((short)(ratingProduction + amount) < 0)

@@ -24,7 +24,7 @@ namespace Startron {
       });
       inputThread.Start();
       DrawUtil.CreateScreen(GameState.screenWidth, GameState.screenHeight);
-      while (GameState.mode != Mode.EXIT) {
+      while (GameState.mode != Constant.MODE_EXIT) {
         game.Process(input);
         DrawUtil.ClearScreenBuffer();
         game.Draw();

@@ -9,22 +9,22 @@ namespace Startron
 				// Perspectives
 				if (input.cKey)
 				{
-					GameState.perspective = Constant.PERSPECTIVE_SHIP;
+					GameState.perspective = Constant.PERS_CARGO_BAY;
 				}
 
 				if (input.eKey)
 				{
-					GameState.perspective = Constant.PERSPECTIVE_CARGO;
+					GameState.perspective = Constant.PERS_ENGINEERING;
 				}
 
 				if (input.vKey)
 				{
-					GameState.perspective = Constant.PERSPECTIVE_SYSTEM;
+					GameState.perspective = Constant.PERS_OVERVIEW;
 				}
 
 				if (input.aKey)
 				{
-					GameState.perspective = Constant.PERSPECTIVE_EQUIPMENT;
+					GameState.perspective = Constant.PERS_READYROOM;
 				}
 
 				// Transmissions

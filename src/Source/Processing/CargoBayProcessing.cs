@@ -5,11 +5,11 @@ namespace Startron
 		public static void Process(Input input)
 		{
 			// Telepopper usage
-			if (GameState.location == Constant.LOCATION_BODY)
+			if (GameState.location == Constant.LOC_BODY)
 			{
 				Entity entity = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
 
-				if (GameState.location == Constant.LOCATION_BODY)
+				if (GameState.location == Constant.LOC_BODY)
 				{
 					if (entity.type == 2 || entity.type == 3 || entity.type == 1)
 					{
@@ -105,20 +105,20 @@ namespace Startron
 						{
 							if (input.enterKey || input.spaceKey)
 							{
-								if (AttributeUtil.Contains(GameState.damages, Constant.TELEPOPPER_ID))
+								if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_TELEPOPPER))
 								{
 									GameUtil.SetWarning(GameState.text.GetText("damagedTelepopper"));
 								}
 								else if (GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE] != 0 && GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_QUANTITY] > 0)
 								{
-									if (GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE] == Constant.TILE_ID_FUEL && entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TILE_LAKE_3)
+									if (GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE] == Constant.RES_LIFE_FORMS && entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TIL_DWELLING)
 									{
-										entity.map[telepopperX, telepopperY+telepopperLevel] = Constant.TILE_ID_SUPPLY;
+										entity.map[telepopperX, telepopperY+telepopperLevel] = Constant.TIL_OCCUPIED_DWELLING;
 										InventoryUtil.Take(GameState.inventory, (byte)GameState.inventory[GameState.cargoChoice, Constant.RESOURCE_TYPE]);
 										TileUtil.ClearSupply(entity, telepopperX, telepopperY);
-										GameState.supplyTicks = Constant.COLLECTIBLE_TICKS;
+										GameState.supplyTicks = Constant.SUPPLY_TICKS_ON_BUILD;
 									}
-									else if (entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TILE_EMPTY || entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TILE_RESOURCE || entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TILE_RESOURCE_ALT)
+									else if (entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.NOTHING || entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TIL_OXORINE || entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TIL_POLLUTION)
 									{
 										entity.map[telepopperX, telepopperY+telepopperLevel] = TileUtil.GetTileFromResource((byte)GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE]);
 										InventoryUtil.Take(GameState.inventory, (byte)GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE]);
@@ -143,15 +143,15 @@ namespace Startron
 				// Perspectives
 				if (input.bKey)
 				{
-					GameState.perspective = Constant.PERSPECTIVE_BRIDGE;
+					GameState.perspective = Constant.PERS_BRIDGE;
 				}
 				else if (input.eKey)
 				{
-					GameState.perspective = Constant.PERSPECTIVE_CARGO;
+					GameState.perspective = Constant.PERS_ENGINEERING;
 				}
 				else if (input.vKey)
 				{
-					GameState.perspective = Constant.PERSPECTIVE_SYSTEM;
+					GameState.perspective = Constant.PERS_OVERVIEW;
 				}
 
 				// Transmissions
@@ -165,7 +165,7 @@ namespace Startron
 				{
 					if (GameState.cargoChoice <= 0)
 					{
-						GameState.cargoChoice = Constant.INVENTORY_SLOTS-1;
+						GameState.cargoChoice = Constant.INVENTORY_SIZE-1;
 					}
 					else
 					{
@@ -174,7 +174,7 @@ namespace Startron
 				}
 				else if (input.downKey)
 				{
-					if (GameState.cargoChoice >= Constant.INVENTORY_SLOTS-1)
+					if (GameState.cargoChoice >= Constant.INVENTORY_SIZE-1)
 					{
 						GameState.cargoChoice = 0;
 					}

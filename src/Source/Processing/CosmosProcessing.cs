@@ -11,7 +11,7 @@ namespace Startron
 
 		public static void Process(Input input)
 		{
-			if (GameState.perspective == Constant.PERSPECTIVE_SYSTEM && !GameState.captainsLogOpen)
+			if (GameState.perspective == Constant.PERS_OVERVIEW && !GameState.captainsLogOpen)
 			{
 				// Choose a system to travel to
 				if (input.upKey && GameState.systemAvailable)
@@ -53,10 +53,10 @@ namespace Startron
 					DrawUtil.ClearCircleBuffer();
 					GameState.targetEntity = -1;
 					GameState.inEntity = -1;
-					GameState.location = Constant.LOCATION_SYSTEM;
+					GameState.location = Constant.LOC_SYSTEM;
 					int angle = random.Next(8) * 45;
-					GameState.systemPosX = (int)(32 * Math.Sin(angle * Constant.DEGREES_TO_RADIANS));
-					GameState.systemPosY = (int)(32 * Math.Cos(angle * Constant.DEGREES_TO_RADIANS));
+					GameState.systemPosX = (int)(32 * Math.Sin(angle * Constant.RAD_VALD));
+					GameState.systemPosY = (int)(32 * Math.Cos(angle * Constant.RAD_VALD));
 				}
 				else if (input.fKey && GameState.systemAvailable)
 				{
@@ -86,12 +86,12 @@ namespace Startron
 							if (GameState.cosmosPosX < system.x)
 							{
 								GameState.cosmosPosX++;
-								GameState.shipDirection = Constant.DIRECTION_RIGHT;
+								GameState.shipDirection = Constant.EAST;
 							}
 							else if (GameState.cosmosPosX > system.x)
 							{
 								GameState.cosmosPosX--;
-								GameState.shipDirection = Constant.DIRECTION_LEFT;
+								GameState.shipDirection = Constant.WEST;
 							}
 						}
 						else
@@ -99,16 +99,16 @@ namespace Startron
 							if (GameState.cosmosPosY < system.y)
 							{
 								GameState.cosmosPosY++;
-								GameState.shipDirection = Constant.DIRECTION_DOWN;
+								GameState.shipDirection = Constant.SOUTH;
 							}
 							else if (GameState.cosmosPosY > system.y)
 							{
 								GameState.cosmosPosY--;
-								GameState.shipDirection = Constant.DIRECTION_UP;
+								GameState.shipDirection = Constant.NORTH;
 							}
 						}
 
-						if (AttributeUtil.Contains(GameState.damages, Constant.INSTRUMENTS_ID))
+						if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_COSMOS_DRIVE))
 						{
 							moveTicks = 3;
 						}
@@ -136,7 +136,7 @@ namespace Startron
 			}
 
 			// Time
-			if (millis >= lastCosmosUpdate + Constant.COSMOS_UPDATE_INTERVAL)
+			if (millis >= lastCosmosUpdate + Constant.COSMOS_TICK)
 			{
 				if (GameState.cosmosTick == 0)
 				{

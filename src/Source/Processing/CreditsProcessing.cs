@@ -13,7 +13,7 @@ namespace Startron
 
 			long millis = ProgramUtil.GetMillis();
 			
-			if (millis >= lastMoveTime + Constant.CREDITS_UPDATE_INTERVAL)
+			if (millis >= lastMoveTime + Constant.MENU_STAR_SPEED)
 			{
 				GameState.menuStarsX++;
 

@@ -14,7 +14,7 @@ namespace Startron
 
 			long millis = ProgramUtil.GetMillis();
 
-			if (millis >= lastMoveTime + Constant.INTRO_UPDATE_INTERVAL)
+			if (millis >= lastMoveTime + Constant.INTRO_FRAME_SPEED)
 			{
 				frameCount++;
 				GameState.introFrame++;

@@ -85,7 +85,7 @@ namespace Startron
 					}
 					else if (input.downKey)
 					{
-						if (GameState.cursorY < Constant.PICTURE_HEIGHT-1)
+						if (GameState.cursorY < Constant.DRAW_SIZE_Y-1)
 						{
 							GameState.cursorY++;
 						}
@@ -99,7 +99,7 @@ namespace Startron
 					}
 					else if (input.rightKey)
 					{
-						if (GameState.cursorX < Constant.PICTURE_WIDTH-1)
+						if (GameState.cursorX < Constant.DRAW_SIZE_X-1)
 						{
 							GameState.cursorX++;
 						}
@@ -124,11 +124,11 @@ namespace Startron
 					}
 					else if (input.oKey)
 					{
-						for (int i = 0; i < Constant.PICTURE_HEIGHT; i++)
+						for (int i = 0; i < Constant.DRAW_SIZE_Y; i++)
 						{
 							string b = "";
 
-							for (int j = 0; j < Constant.PICTURE_WIDTH; j++)
+							for (int j = 0; j < Constant.DRAW_SIZE_X; j++)
 							{
 								b = b + GameState.picture[j, i].ToString() + ",";
 							}
@@ -136,9 +136,9 @@ namespace Startron
 					}
 					else if (input.fKey)
 					{
-						for (int i = 0; i < Constant.PICTURE_WIDTH; i++)
+						for (int i = 0; i < Constant.DRAW_SIZE_X; i++)
 						{
-							for (int j = 0; j < Constant.PICTURE_HEIGHT; j++)
+							for (int j = 0; j < Constant.DRAW_SIZE_Y; j++)
 							{
 								GameState.picture[i, j] = GameState.drawColour;
 							}
@@ -201,14 +201,14 @@ namespace Startron
 			long millis = ProgramUtil.GetMillis();
 
 			// Star background
-			if (millis >= lastStarTime + Constant.MENU_STAR_UPDATE_INTERVAL)
+			if (millis >= lastStarTime + Constant.MENU_STAR_SPEED)
 			{
 				GameState.menuStarsX++;
 				lastStarTime = millis;
 			}
 
 			// Wait for generation
-			if (millis >= lastGenerationTime + Constant.MENU_UPDATE_INTERVAL)
+			if (millis >= lastGenerationTime + Constant.GENERATION_TICK)
 			{
 				if (WriteUtil.generationThread.IsCompleted)
 				{
@@ -236,7 +236,7 @@ namespace Startron
 			}
 
 			// Message & Warning ticker
-			if (millis >= lastMessageUpdate + Constant.MENU_UPDATE_INTERVAL)
+			if (millis >= lastMessageUpdate + Constant.MESSAGE_TICK)
 			{
 				if (GameState.messageTick > 0)
 				{

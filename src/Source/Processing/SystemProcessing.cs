@@ -15,7 +15,7 @@ namespace Startron
 		{
 			System system = GameState.systems[GameState.inSystem];
 
-			if (GameState.perspective == Constant.PERSPECTIVE_SYSTEM && !GameState.captainsLogOpen)
+			if (GameState.perspective == Constant.PERS_OVERVIEW && !GameState.captainsLogOpen)
 			{
 				// Change target and intended destination
 				if (input.upKey)
@@ -65,7 +65,7 @@ namespace Startron
 				else if (input.oKey)
 				{
 					ClearParticles();
-					GameState.location = Constant.LOCATION_COSMOS;
+					GameState.location = Constant.LOC_COSMOS;
 					DrawUtil.ClearCircleBuffer();
 					GameState.targetEntity = -1;
 					GameState.inEntity = -1;
@@ -83,7 +83,7 @@ namespace Startron
 				{
 					Entity entity = system.entities[GameState.inEntity];
 
-					if (entity.type == Constant.TYPE_PIRATE)
+					if (entity.type == Constant.ENT_SHIP)
 					{
 						// Already visited - Same clue
 						if (GameState.GetLastTransmission() != null
@@ -104,7 +104,7 @@ namespace Startron
 						// Clear black hole particles
 						ClearParticles();
 
-						GameState.location = Constant.LOCATION_BODY;
+						GameState.location = Constant.LOC_BODY;
 
 						if (GameState.inSystem != GameState.lastSystem || GameState.inEntity != GameState.lastEntity)
 						{
@@ -121,25 +121,25 @@ namespace Startron
 					}
 					else
 					{
-						GameUtil.SendTransmission((byte)(Constant.NAVIGATOR_ID + 16), GameState.inSystem, GameState.inEntity, GameState.text.GetText("static"));
+						GameUtil.SendTransmission(Constant.STATIC_LEFT, GameState.inSystem, GameState.inEntity, GameState.text.GetText("static"));
 					}
 				}
 
 				// Collect
-				if (input.gKey && GameState.bodyAvailable && AttributeUtil.Contains(GameState.addons, Constant.ADDON_HARPOON_ID))
+				if (input.gKey && GameState.bodyAvailable && AttributeUtil.Contains(GameState.addons, Constant.ADDON_GRABBER))
 				{
 					if (system.entities[GameState.inEntity].type == 5)
 					{
 						system.entities[GameState.inEntity] = null;
 
-						if (!AttributeUtil.Contains(GameState.collectibles, Constant.SHIPSET1_ID) && random.Next(Constant.SHIPSET1_DROP_CHANCE) == 0)
+						if (!AttributeUtil.Contains(GameState.collectibles, Constant.TIL_RECORD) && random.Next(Constant.SHIPSET1_DROP_CHANCE) == 0)
 						{
-							AttributeUtil.Add(GameState.collectibles, Constant.SHIPSET1_ID);
-							GameUtil.SetMessage(GameState.text.GetText("collectedCollectible") + GameState.text.GetTileName(Constant.SHIPSET1_ID));
+							AttributeUtil.Add(GameState.collectibles, Constant.TIL_RECORD);
+							GameUtil.SetMessage(GameState.text.GetText("collectedCollectible") + GameState.text.GetTileName(Constant.TIL_RECORD));
 						}
 						else
 						{
-							for (int impact = 0; impact < Constant.LOOT_IMPACT_COUNT; impact++)
+							for (int impact = 0; impact < Constant.MATERIAL_LOOT_TABLE_PASSES; impact++)
 							{
 								int random1 = random.Next(100);
 								byte previousChance = 0;
@@ -161,13 +161,13 @@ namespace Startron
 				}
 
 				// Wormhole warp
-				else if (input.hKey && system.type == Constant.TYPE_WORMHOLE && AttributeUtil.Contains(GameState.addons, Constant.WORMHOLE_DRIVE_ID))
+				else if (input.hKey && system.type == Constant.SYS_WORM_HOLE && AttributeUtil.Contains(GameState.addons, Constant.ADDON_WORM_HOLE))
 				{
 					bool changed = false;
 
 					for (int i = GameState.inSystem+1; i < GameState.systemCount; i++)
 					{
-						if (GameState.systems[i].type == Constant.TYPE_WORMHOLE)
+						if (GameState.systems[i].type == Constant.SYS_WORM_HOLE)
 						{
 							GameState.inSystem = i;
 							changed = true;
@@ -179,7 +179,7 @@ namespace Startron
 					{
 						for (int i = 0; i < GameState.inSystem; i++)
 						{
-							if (GameState.systems[i].type == Constant.TYPE_WORMHOLE)
+							if (GameState.systems[i].type == Constant.SYS_WORM_HOLE)
 							{
 								GameState.inSystem = i;
 								break;
@@ -233,7 +233,7 @@ namespace Startron
 
 								GameState.shipDirection = (byte)(((int)ProgramUtil.ATanFull(GameState.systemPosX - entity.x, entity.y - GameState.systemPosY) + 15) / 30);
 
-								if (AttributeUtil.Contains(GameState.damages, Constant.THRUSTERS_ID))
+								if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_SYSTEM_DRIVE))
 								{
 									moveTicks = 3;
 								}
@@ -243,10 +243,10 @@ namespace Startron
 								moveTicks--;
 							}
 
-							if (GameState.systemPosX >= entity.x - Constant.SYSTEM_APPROACH_DISTANCE
-								&& GameState.systemPosX <= entity.x + Constant.SYSTEM_APPROACH_DISTANCE
-								&& GameState.systemPosY >= entity.y - Constant.SYSTEM_APPROACH_DISTANCE
-								&& GameState.systemPosY <= entity.y + Constant.SYSTEM_APPROACH_DISTANCE)
+							if (GameState.systemPosX >= entity.x - Constant.IN_RANGE_DISTANCE
+								&& GameState.systemPosX <= entity.x + Constant.IN_RANGE_DISTANCE
+								&& GameState.systemPosY >= entity.y - Constant.IN_RANGE_DISTANCE
+								&& GameState.systemPosY <= entity.y + Constant.IN_RANGE_DISTANCE)
 							{
 								GameState.bodyAvailable = true;
 							}
@@ -269,11 +269,11 @@ namespace Startron
 						if (entity != null)
 						{
 							// Pirates
-							if (entity.type == Constant.TYPE_PIRATE)
+							if (entity.type == Constant.ENT_SHIP)
 							{
 								if (entity.target == null)
 								{
-									if (random.Next(Constant.PIRATE_MOVE_INTERVAL) == 0)
+									if (random.Next(Constant.SHIP_ATTENTION_SPAN) == 0)
 									{
 										int pick = random.Next(system.entities.Length);
 
@@ -303,9 +303,9 @@ namespace Startron
 										entity.y--;
 									}
 
-									if (entity.x >= entity.target.x - Constant.SYSTEM_APPROACH_DISTANCE && entity.x <= entity.target.x + Constant.SYSTEM_APPROACH_DISTANCE
-										&& entity.y >= entity.target.y - Constant.SYSTEM_APPROACH_DISTANCE && entity.y <= entity.target.y + Constant.SYSTEM_APPROACH_DISTANCE
-										&& random.Next(Constant.PIRATE_MOVE_INTERVAL) == 0)
+									if (entity.x >= entity.target.x - Constant.IN_RANGE_DISTANCE && entity.x <= entity.target.x + Constant.IN_RANGE_DISTANCE
+										&& entity.y >= entity.target.y - Constant.IN_RANGE_DISTANCE && entity.y <= entity.target.y + Constant.IN_RANGE_DISTANCE
+										&& random.Next(Constant.SHIP_ATTENTION_SPAN) == 0)
 									{
 										int pick = random.Next(system.entities.Length);
 
@@ -318,8 +318,8 @@ namespace Startron
 							}
 							else
 							{
-								entity.x = (int)(Math.Sin(entity.angle * Constant.DEGREES_TO_RADIANS) * entity.distance);
-								entity.y = (int)(-Math.Cos(entity.angle * Constant.DEGREES_TO_RADIANS) * Constant.ROTATION_TO_DISTANCE * entity.distance);
+								entity.x = (int)(Math.Sin(entity.angle * Constant.RAD_VALD) * entity.distance);
+								entity.y = (int)(-Math.Cos(entity.angle * Constant.RAD_VALD) * Constant.ROTATION_TO_DISTANCE * entity.distance);
 							}
 						}
 
@@ -335,25 +335,25 @@ namespace Startron
 				if (system.type == 9)
 				{
 					int angle = random.Next(Constant.ROTATION);
-					EmitDustParticle((int)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * 30),
-						(int)(Math.Cos(angle * Constant.DEGREES_TO_RADIANS) * 15),
-						(float)(Math.Sin((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 1.5),
-						(float)(Math.Cos((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 1.5),
+					EmitDustParticle((int)(Math.Sin(angle * Constant.RAD_VALD) * 30),
+						(int)(Math.Cos(angle * Constant.RAD_VALD) * 15),
+						(float)(Math.Sin((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 1.5),
+						(float)(Math.Cos((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 1.5),
 						500,
 						(random.Next(2) == 0) ? (short)7 : (short)8);
 				}
-				else if (random.Next(Constant.DUST_EMIT) == 0)
+				else if (random.Next(Constant.DUST_PARTICLE_INFREQUENCY) == 0)
 				{
 					if (system.entities.Length > 0)
 					{
 						int pick = random.Next(system.entities.Length);
 						Entity entity = system.entities[pick];
 
-						if (entity != null && entity.type != Constant.TYPE_PIRATE)
+						if (entity != null && entity.type != Constant.ENT_SHIP)
 						{
 							EmitDustParticle(entity.x, entity.y,
-							(float)(Math.Sin((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 0.2f),
-							(float)(-Math.Cos((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 0.2f),
+							(float)(Math.Sin((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 0.2f),
+							(float)(-Math.Cos((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 0.2f),
 							500,
 							(random.Next(2) == 0) ? (short)7 : (short)8);
 						}
@@ -364,13 +364,13 @@ namespace Startron
 			}
 
 			// Orbit Angles
-			if (millis >= lastSystemUpdate + Constant.SYSTEM_UPDATE_INTERVAL)
+			if (millis >= lastSystemUpdate + Constant.SYSTEM_PROCESS_TICK)
 			{
 				foreach (Entity entity in system.entities)
 				{
 					if (entity != null)
 					{
-						if (entity.type == Constant.TYPE_PIRATE)
+						if (entity.type == Constant.ENT_SHIP)
 						{
 							entity.distance = entity.x;
 							entity.angle = entity.y;
@@ -390,7 +390,7 @@ namespace Startron
 			}
 
 			// Time
-			if (millis >= lastCosmosUpdate + Constant.COSMOS_UPDATE_INTERVAL)
+			if (millis >= lastCosmosUpdate + Constant.COSMOS_TICK)
 			{
 				if (GameState.cosmosTick == 0)
 				{
@@ -404,7 +404,7 @@ namespace Startron
 			}
 
 			// System - Particles
-			if (millis >= lastParticlesUpdate + Constant.SYSTEM_PARTICLE_UPDATE_INTERVAL)
+			if (millis >= lastParticlesUpdate + Constant.PARTICLE_TICK)
 			{
 				// Engine
 				if (GameState.systemPosX != GameState.lastSystemPosX || GameState.systemPosY != GameState.lastSystemPosY)
@@ -485,13 +485,13 @@ namespace Startron
 								int angle = (int)ProgramUtil.ATanFull(particle.x, particle.y);
 								if (system.type == 9)
 								{
-									particle.vx += (float)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.00001f);
-									particle.vy += (float)(Math.Cos(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.00001f);
+									particle.vx += (float)(Math.Sin(angle * Constant.RAD_VALD) * force * force * 0.00001f);
+									particle.vy += (float)(Math.Cos(angle * Constant.RAD_VALD) * force * force * 0.00001f);
 								}
 								else
 								{
-									particle.vx += (float)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.0000001f);
-									particle.vy += (float)(Math.Cos(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.0000001f);
+									particle.vx += (float)(Math.Sin(angle * Constant.RAD_VALD) * force * force * 0.0000001f);
+									particle.vy += (float)(Math.Cos(angle * Constant.RAD_VALD) * force * force * 0.0000001f);
 								}
 							}
 						}
@@ -520,7 +520,7 @@ namespace Startron
 				case 5:
 				return 2;
 
-				case Constant.TYPE_PIRATE:
+				case Constant.ENT_SHIP:
 				return 2;
 
 				case 7:

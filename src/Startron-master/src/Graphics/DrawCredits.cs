@@ -1,4 +1,3 @@
-using Startron.Util;
 
 namespace Startron {
 	class CreditsRendering {

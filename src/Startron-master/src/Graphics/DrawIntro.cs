@@ -1,5 +1,3 @@
-using Startron.Generics;
-using Startron.Util;
 
 namespace Startron {
 	class IntroRendering {

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Startron.Util;
 
 namespace Startron {
 	class MenuRendering {

@@ -17,7 +17,7 @@ namespace Startron
         {
             var currentSystem = systems[inSystem];
             var entity = systems[inSystem].entities[inEntity];
-            var systemLit = currentSystem.type != (int)SystemType.Cluster && currentSystem.type != (int)SystemType.Darkness && currentSystem.type != (int)SystemType.Uncharted;
+            var systemLit = currentSystem.type != SYS_NEBULA && currentSystem.type != SYS_BLACK_HOLE && currentSystem.type != SYS_WORM_HOLE;
 
             DrawStars(entity);
             DrawCentre(entity);
@@ -76,31 +76,31 @@ namespace Startron
 
             switch(entity.type)
             {
-                case (int)EntityType.Model:
+                case ENT_ROCKS:
                     width = 64;
                     height = 32;
                     offsetX = 32;
                     offsetY = 16;
                     break;
-                case (int)EntityType.Moon:
+                case ENT_MOON:
                     width = 128;
                     height = 32;
                     offsetX = 64;
                     offsetY = 16;
                     break;
-                case (int)EntityType.Planet:
+                case ENT_PLANET:
                     width = 256;
                     height = 64;
                     offsetX = 128;
                     offsetY = 32;
                     break;
-                case (int)EntityType.Gas:
+                case ENT_GAS_GIANT:
                     width = 128;
                     height = 64;
                     offsetX = 64;
                     offsetY = 32;
                     break;
-                case (int)EntityType.Plot:
+                case ENT_STATION:
                     width = 32;
                     height = 16;
                     offsetX = 16;
@@ -126,7 +126,7 @@ namespace Startron
 
             switch(entity.type)
             {
-                case (int)EntityType.Plot:
+                case ENT_STATION:
                     var cityActualX = 0 - bodyPosX + midScreenX - offsetX;
                     var cityActualY = 0 - bodyPosY + midScreenY - offsetY;
 
@@ -146,12 +146,12 @@ namespace Startron
                         }
                     }
                     break;
-                case (int)EntityType.Model:
-                case (int)EntityType.Gas:
+                case ENT_ROCKS:
+                case ENT_GAS_GIANT:
                     cityActualX = 0 - bodyPosX + midScreenX - offsetX;
                     cityActualY = 0 - bodyPosY + midScreenY - offsetY;
 
-                    if(entity.type == (int)EntityType.Gas)
+                    if(entity.type == ENT_GAS_GIANT)
                     {
                         DrawGasGiant(2, 6, cityActualX + offsetX, cityActualY + offsetY, 128, 0.1f * (inSystem % 10), gasGiantAngle);
 
@@ -217,15 +217,15 @@ namespace Startron
                         }
                     }
                     break;
-                case (int)EntityType.Moon:
-                case (int)EntityType.Planet:
+                case ENT_MOON:
+                case ENT_PLANET:
                     cityActualX = 0 - bodyPosX + midScreenX - offsetX;
                     cityActualY = 0 - bodyPosY + midScreenY - offsetY;
 
                     var begin = (int)((360 - entity.angle - 90) / 360f * width);
                     var end = (int)((360 - entity.angle + 90) / 360f * width);
 
-                    if(entity.type == (int)EntityType.Planet)
+                    if(entity.type == ENT_PLANET)
                     {
                         switch(entity.subType)
                         {
@@ -322,7 +322,7 @@ namespace Startron
 
         private static void DrawClouds(Entity entity, bool systemLit)
         {
-            if(entity.type == (int)EntityType.Planet)
+            if(entity.type == ENT_PLANET)
             {
                 var begin = (int)((360 - entity.angle - 90) / 360f * 256);
                 var end = (int)((360 - entity.angle + 90) / 360f * 256);
@@ -351,7 +351,7 @@ namespace Startron
         {
             DrawText(entity.name, 0, 0);
 
-            if(entity.type == (int)EntityType.Gas || entity.type == (int)EntityType.Planet || entity.type == (int)EntityType.Model || entity.type == (int)EntityType.Moon)
+            if(entity.type == ENT_GAS_GIANT || entity.type == ENT_PLANET || entity.type == ENT_ROCKS || entity.type == ENT_MOON)
             {
                 if(inSystem != 0 || inEntity != 0)
                 {

@@ -1,4 +1,3 @@
-using static Startron.ImageUtil;
 
 namespace Startron
 {

@@ -1,6 +1,5 @@
 using System;
 
-using static Startron.ImageUtil;
 
 namespace Startron
 {
