@@ -491,6 +491,10 @@ namespace Startron
 						if (entity.type == 7 && GameState.levelGround == 104)
 						{
 							GameState.perspective = 5;
+							GameState.room = 5;
+							GameState.currentMenu = null;
+							GameState.menuChoice = 0;
+							GameState.conversation = null;
 						}
 					}
 					else if (input.oKey) // Back to Cosmos

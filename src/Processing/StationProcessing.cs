@@ -108,6 +108,7 @@ namespace Startron
                         else
                         {
                             GameState.menuChoice = 0;
+                            GameState.currentMenu = null;
                             GameState.room = 5;
                         }
                     }
@@ -127,7 +128,7 @@ namespace Startron
                 
                 if (GameState.room == 1 && GameState.conversation == null && input.tKey)
                 {
-                    GameState.conversation = new Transmission((byte)random.Next(16), -1, -1, -1, -1, GameState.text.GetText("patronConversation" + (1 + random.Next(18))));
+                    GameState.conversation = new Transmission((byte)random.Next(16), -1, -1, -1, -1, GameState.text.GetText("patronConversation" + (1 + random.Next(Constant.MAX_PATRON_CONVERSATION))));
                 }
                 
                 if (GameState.room == 7)

@@ -31,6 +31,9 @@ namespace Startron {
             GameState.transmissions = new List<Transmission>();
             GameState.flipSide = false;
             GameState.room = 5;
+            GameState.currentMenu = null;
+            GameState.menuChoice = 0;
+            GameState.conversation = null;
 
             for (int h = 0; h < 16; h++) {
                 GameState.captainsLog[h] = "";

@@ -67,7 +67,7 @@ namespace Startron
         private static void DrawDatabase()
         {
             DrawUtil.DrawScene(Image.databaseScene);
-            DrawUtil.DrawBox(1, GameState.midScreenX - 31, GameState.midScreenY - 12, GameState.midScreenX + 31, GameState.midScreenY + 8);
+            DrawUtil.DrawBox(1, GameState.midScreenX - 31, GameState.midScreenY - 12, GameState.midScreenX + 31, GameState.midScreenY + 9);
             DrawUtil.DrawText(GameState.text.GetText("database"), GameState.midScreenX - 30, GameState.midScreenY - 11);
 
             for (int i = 0; i < GameState.text.database.GetLength(1); i++)
@@ -163,7 +163,7 @@ namespace Startron
             DrawUtil.DrawText(GameState.text.GetText("randomPatron"), x + 1, y + 1);
             DrawUtil.DrawCharacterFrame(GameState.conversation.frame, x + 2, y + 3);
             DrawUtil.DrawMultilineText(GameState.conversation.text, x + 10, y + 3);
-            DrawUtil.DrawText(GameState.text.GetText("leave"), x + 1, y + 13, 'l');
+            DrawUtil.DrawText(GameState.text.GetText("leave"), x + 1, y + 12, 'l');
         }
 
         private static void DrawUi()
