@@ -64,7 +64,7 @@ namespace Startron
                             GameUtil.SendTransmission(0, GameState.text.GetText("story4"));
                             GameState.storyPoint++;
                         }
-                        else
+                        else if (GameState.GetLastTransmission() == null || GameState.GetLastTransmission().text != GameState.text.GetText("story4N"))
                         {
                             GameUtil.SendTransmission(0, GameState.text.GetText("story4N"));
                         }
