@@ -518,6 +518,8 @@ namespace Startron
 				{
 					foreach (Entity asteroid in GameState.systems[GameState.inSystem].entities)
 					{
+						if (asteroid == null)
+							continue;
 						asteroid.x = (int) (Math.Sin(asteroid.angle * 0.017453292519943295) * asteroid.distance);
 						asteroid.y = (int) (-(Math.Cos(asteroid.angle * 0.017453292519943295) * 0.5) * asteroid.distance);
 					}
@@ -531,6 +533,8 @@ namespace Startron
 			{
 				foreach (Entity asteroid in GameState.systems[GameState.inSystem].entities)
 				{
+					if (asteroid == null)
+						continue;
 					asteroid.angle++;
 					if (asteroid.angle >= 360)
 					{

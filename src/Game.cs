@@ -248,6 +248,11 @@ namespace Startron
             {
                 if (input.escapeKey || input.qKey)
                 {
+                    if (GameState.captainsLogOpen)
+                    {
+                        GameState.captainsLog[GameState.captainsLogLine] = GameState.typedString;
+                        GameState.captainsLogOpen = false;
+                    }
                     GameState.savingTick = (short) (ProgramUtil.isWindows ? 15 : 40);
                     GameState.cosmosExists = false; // will force cosmos to restart from saved position
                     GameUtil.SetMessage(null);

@@ -44,8 +44,11 @@ namespace Startron {
       foreach (Entity entity in this.entities) {
         if (entity != null) {
           serialisedEntities += entity.Serialise();
-          entityCount ++;
         }
+        else {
+          serialisedEntities += "entity:null\n";
+        }
+        entityCount ++;
       }
       return "system:" + name + "," + type.ToString() + "," + x.ToString() + "," + y.ToString() + "," + n.ToString() + "," + s.ToString() + "," + e.ToString() + "," + w.ToString() + "," + entityCount.ToString() + "," + flag.ToString() + "\n" + serialisedEntities;
     }

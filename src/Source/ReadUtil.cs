@@ -55,7 +55,7 @@ namespace Startron {
                 int captainsLogIndex = 0;
                 GameState.systems = new System[128];
                 foreach (string line in data) {
-                    string[] split = line.Split(':');
+                    string[] split = line.Split(':', 2);
                     if (split.Length == 2) {
                         switch (split[0].Trim()) {
                             case "version":

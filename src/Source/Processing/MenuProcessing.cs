@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 
 namespace Startron
@@ -124,6 +125,7 @@ namespace Startron
 					}
 					else if (input.oKey)
 					{
+						string[] rows = new string[Constant.DRAW_SIZE_Y];
 						for (int i = 0; i < Constant.DRAW_SIZE_Y; i++)
 						{
 							string b = "";
@@ -132,7 +134,9 @@ namespace Startron
 							{
 								b = b + GameState.picture[j, i].ToString() + ",";
 							}
+							rows[i] = b;
 						}
+						File.WriteAllLines("picture" + Constant.FILE_EXTENSION_IMAGE, rows);
 					}
 					else if (input.fKey)
 					{
