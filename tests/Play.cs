@@ -17,7 +17,9 @@ namespace Startron.Tests
 
         public static void Start()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "startron-test-" + Guid.NewGuid());
+            var folder = Path.Combine(Path.GetTempPath(), "startron-tests");
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
             Directory.CreateDirectory(folder);
             Directory.SetCurrentDirectory(folder);
             InitialisationUtil.ResetSettings();
@@ -42,6 +44,20 @@ namespace Startron.Tests
             Until(() => GameState.cosmosExists);
             Press(i => i.pKey = true);
             Assert.True(Constant.MODE_GAME == GameState.mode, GameState.warning + Directory.GetCurrentDirectory() + string.Join(",", Directory.GetFiles(".")));
+        }
+
+        // head for a body of the system from its overview, as the player does (the flight itself skipped)
+        public static void FlyTo(int system, int entity)
+        {
+            GameState.inSystem = system;
+            GameState.location = Constant.LOC_SYSTEM;
+            GameState.perspective = Constant.PERS_OVERVIEW;
+            GameState.targetEntity = entity;
+            GameState.bodyAvailable = false;
+            Press(i => i.gKey = true);
+            GameState.systemPosX = GameState.systems[system].entities[entity].x;
+            GameState.systemPosY = GameState.systems[system].entities[entity].y;
+            Until(() => GameState.bodyAvailable);
         }
 
         public static void Press(Action<Input> keys)

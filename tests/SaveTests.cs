@@ -25,21 +25,11 @@ namespace Startron.Tests
                 .First(p => GameState.systems[p.s].entities[p.b].type != Constant.ENT_MATERIAL);
             var entities = GameState.systems[system].entities;
             AttributeUtil.Add(GameState.addons, Constant.ADDON_GRABBER);
-            GameState.inSystem = system;
-            GameState.location = Constant.LOC_SYSTEM;
-            GameState.targetEntity = debris;
-            Play.Press(i => i.gKey = true);
-            GameState.systemPosX = entities[debris].x;
-            GameState.systemPosY = entities[debris].y;
-            Play.Until(() => GameState.bodyAvailable);
+            Play.FlyTo(system, debris);
             Play.Press(i => i.gKey = true);
             Assert.Null(entities[debris]);
 
-            GameState.targetEntity = last;
-            Play.Press(i => i.gKey = true);
-            GameState.systemPosX = entities[last].x;
-            GameState.systemPosY = entities[last].y;
-            Play.Until(() => GameState.bodyAvailable);
+            Play.FlyTo(system, last);
             Play.Press(i => i.iKey = true);
             Assert.Equal(Constant.LOC_BODY, GameState.location);
             Play.Frame(new Input());

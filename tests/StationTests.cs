@@ -6,19 +6,12 @@ namespace Startron.Tests
 {
     public class StationTests
     {
-        // fly to a station of the system, zoom in and dock, as the player does (the flight and the walk to a dock skipped)
+        // fly to a station, zoom in and dock, as the player does (the walk to a dock skipped)
         static void Dock(int system, int station)
         {
-            GameState.inSystem = system;
-            GameState.location = Constant.LOC_SYSTEM;
-            GameState.perspective = Constant.PERS_OVERVIEW;
-            GameState.targetEntity = station;
-            Play.Press(i => i.gKey = true);
-            var entity = GameState.systems[system].entities[station];
-            GameState.systemPosX = entity.x;
-            GameState.systemPosY = entity.y;
-            Play.Until(() => GameState.bodyAvailable);
+            Play.FlyTo(system, station);
             Play.Press(i => i.iKey = true);
+            var entity = GameState.systems[system].entities[station];
             var dock = Enumerable.Range(0, entity.width * entity.height).First(t => entity.map[t % entity.width, t / entity.width] == Constant.TIL_DOCK);
             GameState.bodyPosX = dock % entity.width - Constant.HALF_MAP_STATION_WIDTH;
             GameState.bodyPosY = dock / entity.width - Constant.HALF_MAP_STATION_HEIGHT;
