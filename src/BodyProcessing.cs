@@ -972,7 +972,7 @@ namespace Startron
 						case 106:
 							if (y > 0 && TileUtil.IsAdjacentToPopulatedRoad(inEntity, x, y - pairOffset) &&
 								TileUtil.IsAdjacentToWire(199, inEntity, x, y - pairOffset) &&
-								TileUtil.TileIsEmpty(inEntity.map[x, y - 1 - pairOffset]))
+								TileUtil.TileIsEmpty(inEntity.map[x, y - 1]))
 							{
 								switch (inEntity.tempMap[x, y - pairOffset])
 								{

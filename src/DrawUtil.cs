@@ -1453,23 +1453,23 @@ namespace Startron
          switch (direction)
          {
             case 0:
-            case 4:
-            case 8:
+            case 1:
+            case 11:
                return '▲';
 
-            case 1:
-            case 5:
+            case 8:
             case 9:
+            case 10:
                return '◄';
 
-            case 2:
+            case 5:
             case 6:
-            case 10:
+            case 7:
                return '▼';
 
+            case 2:
             case 3:
-            case 7:
-            case 11:
+            case 4:
                return '►';
 
             default:

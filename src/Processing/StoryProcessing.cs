@@ -32,11 +32,11 @@ namespace Startron
                 var hasShrine = false;
                 var couldWeldSalvagers = false;
                 
-                if (GameState.inEntity > -1)
+                if (GameState.inEntity > -1 && GameState.inEntity < GameState.systems[GameState.inSystem].entities.Length)
                 {
                     var e = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
 
-                    if (e.map != null)
+                    if (e != null && e.map != null)
                     {
                         var area = e.height / 2;
                         
@@ -82,11 +82,11 @@ namespace Startron
             {
                 var hasShrine = false;
 
-                if (GameState.inEntity > -1)
+                if (GameState.inEntity > -1 && GameState.inEntity < GameState.systems[GameState.inSystem].entities.Length)
                 {
                     var e = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
 
-                    if (e.map != null)
+                    if (e != null && e.map != null)
                     {
                         var area = e.height / 2;
 

@@ -111,7 +111,11 @@ namespace Startron
 								}
 								else if (GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE] != 0 && GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_QUANTITY] > 0)
 								{
-									if (GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE] == Constant.RES_LIFE_FORMS && entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TIL_DWELLING)
+									if (telepopperX < 0 || telepopperX >= entity.width || telepopperY < 0 || telepopperY + telepopperLevel >= entity.height)
+									{
+										GameUtil.SetWarning(GameState.text.GetText("noBeamSite"));
+									}
+									else if (GameState.inventory[GameState.cargoChoice,Constant.RESOURCE_TYPE] == Constant.RES_LIFE_FORMS && entity.map[telepopperX, telepopperY+telepopperLevel] == Constant.TIL_DWELLING)
 									{
 										entity.map[telepopperX, telepopperY+telepopperLevel] = Constant.TIL_OCCUPIED_DWELLING;
 										InventoryUtil.Take(GameState.inventory, (byte)GameState.inventory[GameState.cargoChoice, Constant.RESOURCE_TYPE]);

@@ -53,6 +53,7 @@ namespace Startron
 					DrawUtil.ClearCircleBuffer();
 					GameState.targetEntity = -1;
 					GameState.inEntity = -1;
+					GameState.bodyAvailable = false;
 					GameState.location = Constant.LOC_SYSTEM;
 					int angle = random.Next(8) * 45;
 					GameState.systemPosX = (int)(32 * Math.Sin(angle * Constant.RAD_VALD));

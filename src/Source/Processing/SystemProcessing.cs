@@ -44,6 +44,8 @@ namespace Startron
 
 			if (!GameState.keyLock)
 			{
+				int atEntity = GameState.inEntity;
+
 				// Change key
 				if (input.fKey)
 				{
@@ -79,7 +81,7 @@ namespace Startron
 						}
 					}
 				}
-				else if (input.iKey && GameState.bodyAvailable)
+				else if (input.iKey && GameState.bodyAvailable && system.entities[GameState.inEntity] != null)
 				{
 					Entity entity = system.entities[GameState.inEntity];
 
@@ -128,9 +130,9 @@ namespace Startron
 				// Collect
 				if (input.gKey && GameState.bodyAvailable && AttributeUtil.Contains(GameState.addons, Constant.ADDON_GRABBER))
 				{
-					if (system.entities[GameState.inEntity].type == 5)
+					if (atEntity > -1 && system.entities[atEntity] != null && system.entities[atEntity].type == Constant.ENT_MATERIAL)
 					{
-						system.entities[GameState.inEntity] = null;
+						system.entities[atEntity] = null;
 
 						if (!AttributeUtil.Contains(GameState.collectibles, Constant.TIL_RECORD) && random.Next(Constant.SHIPSET1_DROP_CHANCE) == 0)
 						{
