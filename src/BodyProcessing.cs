@@ -362,7 +362,7 @@ namespace Startron
 										if (hasResources || GameState.buildUnlimited)
 										{
 											bool canBuild;
-											if (Constant.BUILD_MENU[GameState.buildChoice].tile == 105)
+											if (Constant.BUILD_MENU[GameState.buildChoice].tile == 105 || Constant.BUILD_MENU[GameState.buildChoice].tile == 106)
 											{
 												canBuild = GameState.levelGround != 0;
 											}
