@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Startron.Tests
@@ -70,6 +71,39 @@ namespace Startron.Tests
             Play.Press(i => i.pKey = true);
             Assert.Equal(Constant.MODE_GAME, GameState.mode);
             Assert.Equal(4321, GameState.chits);
+        }
+
+        [Fact]
+        public void TheMenuSwitchesTheLanguageOfTheTextsAndTheSaveRecordsIt()
+        {
+            Play.Start();
+            GameState.mode = Constant.MODE_MENU;
+            Play.Press(i => i.lKey = true);
+            Play.Press(i => i.downKey = true);
+            Assert.Equal("Crew roster:", GameState.text.GetText("crew"));
+
+            Play.Until(() => WriteUtil.saveThread.Status == TaskStatus.Created);
+            Play.Press(i => i.gKey = true);
+            Play.Until(() => GameState.cosmosExists);
+            Play.Press(i => i.pKey = true);
+            Assert.Equal("Crew roster:", GameState.text.GetText("crew"));
+            Assert.Contains("language:en-us", File.ReadAllLines(GameState.cosmosName + Constant.FILE_EXTENSION_COSMOS));
+        }
+
+        [Fact]
+        public void TheCaptainsLogTakesTypedLinesAndKeepsThemWhenClosed()
+        {
+            Play.NewGame();
+            Play.Press(i => i.gravKey = true);
+            Assert.True(GameState.captainsLogOpen);
+            GameState.typedString += "first";
+            Play.Press(i => i.enterKey = true);
+            Assert.Contains("first", Play.Screen());
+            GameState.typedString += "second";
+            Play.Press(i => i.gravKey = true);
+
+            Assert.False(GameState.captainsLogOpen);
+            Assert.Equal(new[] { "first", "second" }, GameState.captainsLog.Take(2));
         }
 
         [Fact]

@@ -27,6 +27,7 @@ namespace Startron.Tests
             GameState.savingTick = 0;
             ReadUtil.CheckForCosmos(GameState.cosmosName);
             GameState.captainsLogOpen = GameState.transmissionsOpen = false;
+            GameState.newLanguage = null;
             if (game == null)
             {
                 game = new Game(120, 60);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Startron.RockBlaster;
 using Xunit;
 
 namespace Startron.Tests
@@ -18,6 +19,15 @@ namespace Startron.Tests
             Play.Frame(new Input());
             Play.Press(i => i.gKey = true);
             Assert.Equal(Constant.PERS_STATION, GameState.perspective);
+        }
+
+        // the first station whose index in its system divides by n: each second has an addons shop, each third an arcade
+        static void DockAtAStationWhoseIndexDivides(int n)
+        {
+            var (system, station) = Enumerable.Range(0, GameState.systemCount)
+                .SelectMany(s => Enumerable.Range(0, GameState.systems[s].entities.Length).Select(e => (s, e)))
+                .First(p => p.e % n == 0 && GameState.systems[p.s].entities[p.e]?.type == Constant.ENT_STATION);
+            Dock(system, station);
         }
 
         static void Press(Input input)
@@ -55,10 +65,7 @@ namespace Startron.Tests
         public void TheAddonsShopInstallsEachAddonOnce()
         {
             Play.NewGame();
-            var (system, station) = Enumerable.Range(0, GameState.systemCount)
-                .SelectMany(s => Enumerable.Range(0, GameState.systems[s].entities.Length).Select(e => (s, e)))
-                .First(p => p.e % 2 == 0 && GameState.systems[p.s].entities[p.e]?.type == Constant.ENT_STATION);
-            Dock(system, station);
+            DockAtAStationWhoseIndexDivides(2);
             Assert.Contains(GameState.text.GetText("addonsShop"), Play.Screen());
             Press(new Input { oKey = true });
             Assert.Equal(Constant.ROOM_ADDONS, GameState.room);
@@ -122,6 +129,32 @@ namespace Startron.Tests
             for (int i = 0; i < 20; i++)
                 Press(new Input { rightKey = true });
             Assert.Equal(14, GameState.page);
+        }
+
+        [Fact]
+        public void RockBlasterInAnArcadeBarScoresAShotRockAndKeepsTheBestScore()
+        {
+            Play.NewGame();
+            DockAtAStationWhoseIndexDivides(3);
+            GameState.rockBlasterHighScore = 5;
+            Press(new Input { aKey = true });
+            Press(new Input { aKey = true });
+            Assert.Equal(Constant.ROOM_ROCK_BLASTER, GameState.room);
+            Press(new Input { spaceKey = true });
+            Press(new Input { upKey = true });
+
+            RockBlasterGameState.rocks[0] = new Rock(RockBlasterGameState.shipX, RockBlasterGameState.shipY - 8, 0, 0, 0, 0, 1);
+            Press(new Input { spaceKey = true });
+            Play.Until(() => RockBlasterGameState.points == 10);
+            RockBlasterGameState.rocks[1] = new Rock(RockBlasterGameState.shipX, RockBlasterGameState.shipY, 0, 0, 0, 0, 1);
+            Play.Until(() => !RockBlasterGameState.alive);
+            Assert.Equal(10, GameState.rockBlasterHighScore);
+
+            Press(new Input { spaceKey = true });
+            RockBlasterGameState.rocks[0] = new Rock(RockBlasterGameState.shipX, RockBlasterGameState.shipY, 0, 0, 0, 0, 1);
+            Play.Until(() => !RockBlasterGameState.alive);
+            Assert.Equal(10, GameState.rockBlasterHighScore);
+            Assert.Contains(GameState.text.GetText("highScore") + "10", Play.Screen());
         }
 
         [Fact]
