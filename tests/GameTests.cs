@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace Startron.Tests
@@ -82,10 +81,7 @@ namespace Startron.Tests
             Play.Press(i => i.downKey = true);
             Assert.Equal("Crew roster:", GameState.text.GetText("crew"));
 
-            Play.Until(() => WriteUtil.saveThread.Status == TaskStatus.Created);
-            Play.Press(i => i.gKey = true);
-            Play.Until(() => GameState.cosmosExists);
-            Play.Press(i => i.pKey = true);
+            Play.GenerateAndPlay();
             Assert.Equal("Crew roster:", GameState.text.GetText("crew"));
             Assert.Contains("language:en-us", File.ReadAllLines(GameState.cosmosName + Constant.FILE_EXTENSION_COSMOS));
         }

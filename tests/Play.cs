@@ -35,11 +35,16 @@ namespace Startron.Tests
             }
         }
 
-        // a new cosmos from the menu (g), loaded into play (p)
         public static void NewGame()
         {
             Start();
             GameState.mode = Constant.MODE_MENU;
+            GenerateAndPlay();
+        }
+
+        // a new cosmos from the menu (g), loaded into play (p)
+        public static void GenerateAndPlay()
+        {
             Until(() => WriteUtil.saveThread.Status == TaskStatus.Created, () => WriteUtil.saveThread.Status + " " + WriteUtil.generationThread.Status);
             Press(i => i.gKey = true);
             Until(() => GameState.cosmosExists);
