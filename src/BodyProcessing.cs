@@ -922,7 +922,7 @@ namespace Startron
 									inEntity.map[x, y + pairOffset] == 15 ||
 									inEntity.map[x, y + pairOffset] == 17)
 								{
-									inEntity.map[x, y + pairOffset] = 204;
+									inEntity.tempMap[x, y + pairOffset] = 204;
 								}
 							}
 						}
@@ -1631,23 +1631,23 @@ namespace Startron
 												inEntity.tempMap[x, y - 1] = 45;
 												break;
 										}
-									}
 
-									if (GameState.poweredRefineryFlag)
-									{
-										int walkerPosX = x + random.Next(-2, 3);
-										int walkerPosY = y + random.Next(-2, 3);
-										if (walkerPosX >= 0 && walkerPosX < inEntity.width && walkerPosY >= pairOffset && walkerPosY < inEntity.height)
+										if (GameState.poweredRefineryFlag)
 										{
-											if (inEntity.tempMap[walkerPosX, walkerPosY] == 15)
+											int walkerPosX = x + random.Next(-2, 3);
+											int walkerPosY = y + random.Next(-2, 3);
+											if (walkerPosX >= 0 && walkerPosX < inEntity.width && walkerPosY >= pairOffset && walkerPosY < inEntity.height)
 											{
-												inEntity.tempMap[walkerPosX, walkerPosY] = 17;
-												inEntity.ModifyRating(1, -2);
-											}
-											else if (inEntity.tempMap[walkerPosX, walkerPosY] == 17)
-											{
-												inEntity.tempMap[walkerPosX, walkerPosY] = 15;
-												inEntity.ModifyRating(1, 2);
+												if (inEntity.tempMap[walkerPosX, walkerPosY] == 15)
+												{
+													inEntity.tempMap[walkerPosX, walkerPosY] = 17;
+													inEntity.ModifyRating(1, -2);
+												}
+												else if (inEntity.tempMap[walkerPosX, walkerPosY] == 17)
+												{
+													inEntity.tempMap[walkerPosX, walkerPosY] = 15;
+													inEntity.ModifyRating(1, 2);
+												}
 											}
 										}
 									}

@@ -789,7 +789,7 @@ namespace Startron
 
       // Civilization
       if (hasCivilisation) {
-        for (int i = 1; i < CosmosGenerator.random.Next(20); i++) {
+        for (int i = 1, roads = CosmosGenerator.random.Next(20); i < roads; i++) {
           int xrand = CosmosGenerator.random.Next(256);
           int yrand = CosmosGenerator.random.Next(64);
 
@@ -1176,7 +1176,7 @@ namespace Startron
       name += Constant.VESSEL_PREFIXES[
         CosmosGenerator.random.Next(Constant.VESSEL_PREFIXES.Length)];
 
-      int loop = CosmosGenerator.random.Next(1, 2);
+      int loop = CosmosGenerator.random.Next(1, 3);
 
       for (int i = 0; i < loop; i++) {
         name += Constant.VESSEL_SUFFIXES[
@@ -1209,7 +1209,7 @@ namespace Startron
       string name = Constant.PLANET_PREFIXES[
         CosmosGenerator.random.Next(Constant.PLANET_PREFIXES.Length)];
 
-      int loop = CosmosGenerator.random.Next(1, 2);
+      int loop = CosmosGenerator.random.Next(1, 3);
 
       for (int i = 0; i < loop; i++) {
         name += Constant.PLANET_SUFFIXES[

@@ -12,7 +12,7 @@ namespace Startron
 
       public static void CreateScreen(short newScreenWidth, short newScreenHeight)
       {
-         screen = new ConsoleUtil.ColouredChar[GameState.screenWidth, GameState.screenHeight];
+         screen = new ConsoleUtil.ColouredChar[newScreenWidth, newScreenHeight];
          screenWidth = newScreenWidth;
          screenHeight = newScreenHeight;
       }

@@ -260,7 +260,7 @@ namespace Startron
                                     }
                                     break;
                                 default:
-                                    if (GameState.typedString.Length < 48)
+                                    if (GameState.typedString.Length < 48 && !char.IsControl(typedKey))
                                     {
                                         GameState.typedString += typedKey;
                                     }
@@ -278,7 +278,7 @@ namespace Startron
             return aKey  || bKey   || cKey ||
                    dKey  || eKey   || fKey ||
                    gKey  || hKey   || iKey ||
-                   kKey  || lKey   || mKey ||
+                   kKey  || lKey   || mKey || nKey ||
                    oKey  || pKey   || qKey ||
                    rKey  || sKey   || tKey ||
                    uKey  || vKey   || wKey ||

@@ -117,6 +117,21 @@ namespace Startron.Tests
         }
 
         [Fact]
+        public void AHiveBreedsATytopopThatStaysWhereItCannotMove()
+        {
+            var moon = LandOnAMoon();
+            int air = moon.height / 2;
+            for (int x = X - 1; x <= X + 59; x++)
+            {
+                moon.map[x, Y] = x % 2 == 0 ? Constant.TIL_HIVE : Constant.TIL_ROCK;
+                moon.map[x, Y + air] = x % 2 == 0 ? Constant.NOTHING : Constant.TIL_WALL;
+                moon.map[x, Y + air - 1] = moon.map[x, Y + air + 1] = Constant.TIL_WALL;
+            }
+
+            Play.Until(() => Enumerable.Range(X, 59).Any(x => moon.map[x, Y + air] == Constant.TIL_TYTOPOP));
+        }
+
+        [Fact]
         public void TheCargoBayBeamsOntoAnEmptySpotAboveGroundButNotOffTheMap()
         {
             var moon = LandOnAMoon();

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Startron.Tests
@@ -58,6 +59,19 @@ namespace Startron.Tests
         }
 
         [Fact]
+        public void GenerateAgainWhileTheCosmosIsStillGeneratingIsIgnored()
+        {
+            Play.Start();
+            GameState.mode = Constant.MODE_MENU;
+            Play.Until(() => WriteUtil.saveThread.Status == TaskStatus.Created);
+            Play.Press(i => i.gKey = true);
+            Play.Until(() => GameState.savingTick > 0);
+            GameState.savingTick = 0; // its ticks ran out, as on a slow machine
+            Play.Press(i => i.gKey = true);
+            Play.Until(() => GameState.cosmosExists);
+        }
+
+        [Fact]
         public void QuitInPlaySavesAndReturnsToTheMenu()
         {
             Play.NewGame();
@@ -111,8 +125,7 @@ namespace Startron.Tests
             for (int i = 0; i < 200; i++)
                 GameUtil.CheckForDamage();
 
-            Assert.Equal(new byte[] { 0, 1, 2, 3 }, GameState.damages.OrderBy(d => d).ToArray());
-            Assert.Equal(0, GameState.damages[3]);
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, GameState.damages.OrderBy(d => d).ToArray());
         }
 
         [Fact]

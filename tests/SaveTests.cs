@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace Startron.Tests
@@ -45,6 +46,15 @@ namespace Startron.Tests
             Assert.Equal(last, GameState.GetLastTransmission().entityIndex);
             Assert.Equal(new[] { "first | time: 12:00 | third", "second" }, GameState.captainsLog.Take(2));
             Play.Frame(new Input());
+        }
+
+        [Fact]
+        public void QuittingOnTheFrameThatTheAutosaveFallsDueSavesOnce()
+        {
+            Play.NewGame();
+            GameState.autosaveInterval = 10001;
+            typeof(Game).GetField("lastAutosaveUpdate", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0L);
+            QuitAndLoad();
         }
 
         [Fact]

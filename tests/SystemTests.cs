@@ -36,6 +36,22 @@ namespace Startron.Tests
         }
 
         [Fact]
+        public void TheWormHoleDriveWarpsToTheNextWormHoleWithNoBodyChosen()
+        {
+            Play.NewGame();
+            int from = Array.FindIndex(GameState.systems, s => s != null && s.entities.Length > 0 && s != GameState.systems[0]);
+            GameState.systems[from].type = GameState.systems[from + 1].type = Constant.SYS_WORM_HOLE;
+            AttributeUtil.Add(GameState.addons, Constant.ADDON_WORM_HOLE);
+            Play.FlyTo(from, GameState.systems[from].entities.Length - 1);
+
+            Play.Press(i => i.hKey = true);
+            Assert.Equal(from + 1, GameState.inSystem);
+            Assert.Equal(-1, GameState.inEntity);
+            Assert.Equal(-1, GameState.targetEntity);
+            Play.Frame(new Input());
+        }
+
+        [Fact]
         public void TheStoryWaitsInASystemWithNoBodies()
         {
             Play.NewGame();

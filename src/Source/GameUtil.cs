@@ -59,7 +59,7 @@ namespace Startron {
                 }
             }
             if (!found) {
-                SetWarning("crewFull");
+                SetWarning(GameState.text.GetText("crewFull"));
             }
         }
 
@@ -106,7 +106,7 @@ namespace Startron {
 
         public static void CheckForDamage() {
             if (GameState.cosmosClock > 0L && GameState.cosmosClock % 5000L == 0L) {
-                switch (1 + random.Next(3)) {
+                switch (1 + random.Next(4)) {
                     case 1:
                         if (!AttributeUtil.Contains(GameState.damages, 1)) {
                             AttributeUtil.Add(GameState.damages, 1);

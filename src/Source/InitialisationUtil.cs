@@ -55,7 +55,7 @@ namespace Startron {
             for (int i = 0; i < 32; i++) {
                 int rootX = random.Next(width);
                 int rootY = random.Next(height);
-                for (int j = 0; j < random.Next(128); j++) {
+                for (int j = 0, steps = random.Next(128); j < steps; j++) {
                     switch (random.Next(4)) {
                         case 0: rootY--;
                             break;
@@ -67,7 +67,7 @@ namespace Startron {
                             break;
                     }
                     if (cloud < 512) {
-                        GameState.clouds[cloud] = new Cloud(rootX % width, rootY % height);
+                        GameState.clouds[cloud] = new Cloud((rootX % width + width) % width, (rootY % height + height) % height);
                         cloud++;
                     }
                 }

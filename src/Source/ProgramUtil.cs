@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 namespace Startron {
     internal class ProgramUtil {
@@ -28,7 +29,7 @@ namespace Startron {
                 WriteUtil.saveThread = WriteUtil.GetNewSaveThread();
                 WriteUtil.saveThread.Start();
             }
-                else {
+                else if (WriteUtil.saveThread.Status == TaskStatus.Created) {
                 WriteUtil.saveThread.Start();
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace Startron
@@ -7,6 +8,6 @@ namespace Startron
 		public const int LC_ALL = 0;
 
 		[DllImport("libc.so.6", SetLastError = true)]
-		public static extern string setlocale(int category, string locale);
+		public static extern IntPtr setlocale(int category, string locale);
 	}
 }

@@ -44,7 +44,7 @@ namespace Startron
 				}
 			}
 
-			System system = GameState.systems[GameState.inSystem];
+			System system = GameState.systems.Length > 0 ? GameState.systems[GameState.inSystem] : null;
 
 			if (!GameState.keyLock)
 			{

@@ -42,7 +42,7 @@ namespace Startron
 							}
 						}
 					}
-					else if (input.gKey)
+					else if (input.gKey && WriteUtil.generationThread.Status == TaskStatus.Created)
 					{
 						GameState.cosmosExists = false;
 						WriteUtil.generationThread.Start();

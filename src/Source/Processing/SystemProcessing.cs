@@ -148,7 +148,7 @@ namespace Startron
 						
 								for (int table = 0; table < Constant.MATERIAL_LOOT_TABLE.GetLength(0); table++)
 								{
-									if (random1 > previousChance && random1 < Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_CHANCE_ID])
+									if (random1 >= previousChance && random1 < Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_CHANCE_ID])
 									{
 										InventoryUtil.Give(GameState.inventory, Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_TYPE_ID], (short)(byte)random.Next(Constant.MIN_LOOT_QUANTITY, Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_MAX_AMOUNT_ID]));
 									}
@@ -190,6 +190,8 @@ namespace Startron
 					}
 
 					system = GameState.systems[GameState.inSystem];
+					GameState.targetEntity = -1;
+					GameState.inEntity = -1;
 					GameUtil.SetMessage(GameState.text.GetText("wormHoled1") + system.name + GameState.text.GetText("wormHoled2"));
 				}
 			}
@@ -279,7 +281,7 @@ namespace Startron
 									{
 										int pick = random.Next(system.entities.Length);
 
-										if (pick < system.entities.Length - 1 && pick != index)
+										if (pick != index)
 										{
 											entity.target = system.entities[pick];
 										}
@@ -311,7 +313,7 @@ namespace Startron
 									{
 										int pick = random.Next(system.entities.Length);
 
-										if (pick < system.entities.Length - 1 && pick != index)
+										if (pick != index)
 										{
 											entity.target = system.entities[pick];
 										}

@@ -147,7 +147,7 @@ namespace Startron.RockBlaster
 							// collision with bullets
 							foreach(Bullet bullet in RockBlasterGameState.bullets)
 							{
-								if(bullet != null && bullet.ticks > 0)
+								if(bullet != null && bullet.ticks > 0 && rock.health > 0)
 								{
 									if(bullet.x >= rock.x - size && bullet.x <= rock.x + size
 									&& bullet.y >= rock.y - size && bullet.y <= rock.y + size)

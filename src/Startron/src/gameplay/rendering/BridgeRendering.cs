@@ -30,7 +30,7 @@ namespace Startron
             var starY = GameState.bodyPosY / 4;
 
             int entityAngleOffset = 0;
-            if (GameState.inEntity > 0)
+            if (GameState.inEntity > -1)
             {
                 var entity = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
                 if (entity != null)
@@ -71,7 +71,7 @@ namespace Startron
         private static void DrawCentre()
         {
             int angleOffset = 0;
-            if (GameState.inEntity > 0)
+            if (GameState.inEntity > -1)
             {
                 var entity = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
                 if (entity != null)
