@@ -39,7 +39,7 @@ namespace Startron.Tests
         public void TheWormHoleDriveWarpsToTheNextWormHoleWithNoBodyChosen()
         {
             Play.NewGame();
-            int from = Array.FindIndex(GameState.systems, s => s != null && s.entities.Length > 0 && s != GameState.systems[0]);
+            int from = Array.FindIndex(GameState.systems, 1, s => s?.entities.Length > 0);
             GameState.systems[from].type = GameState.systems[from + 1].type = Constant.SYS_WORM_HOLE;
             AttributeUtil.Add(GameState.addons, Constant.ADDON_WORM_HOLE);
             Play.FlyTo(from, GameState.systems[from].entities.Length - 1);
