@@ -23,7 +23,7 @@ namespace Startron.Tests
                 .SelectMany(s => Enumerable.Range(0, GameState.systems[s].entities.Length).Select(e => (s, e)))
                 .Where(p => GameState.systems[p.s].entities[p.e]?.type == Constant.ENT_MATERIAL)
                 .SelectMany(p => Enumerable.Range(p.e + 1, GameState.systems[p.s].entities.Length - p.e - 1).Select(b => (p.s, p.e, b)))
-                .First(p => GameState.systems[p.s].entities[p.b].type != Constant.ENT_MATERIAL);
+                .First(p => GameState.systems[p.s].entities[p.b].type is not (Constant.ENT_MATERIAL or Constant.ENT_SHIP));
             var entities = GameState.systems[system].entities;
             AttributeUtil.Add(GameState.addons, Constant.ADDON_GRABBER);
             Play.FlyTo(system, debris);
