@@ -13,7 +13,7 @@ namespace Startron.Tests
             var (system, debris, body) = Enumerable.Range(0, GameState.systemCount)
                 .SelectMany(s => Enumerable.Range(0, GameState.systems[s].entities.Length).Select(e => (s, e)))
                 .Where(p => GameState.systems[p.s].entities[p.e].type == Constant.ENT_MATERIAL)
-                .Select(p => (p.s, p.e, Array.FindIndex(GameState.systems[p.s].entities, e => e.type != Constant.ENT_MATERIAL)))
+                .Select(p => (p.s, p.e, Array.FindIndex(GameState.systems[p.s].entities, e => e.type is not (Constant.ENT_MATERIAL or Constant.ENT_SHIP))))
                 .First(p => p.Item3 > -1);
             var entities = GameState.systems[system].entities;
             AttributeUtil.Add(GameState.addons, Constant.ADDON_GRABBER);
