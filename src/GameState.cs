@@ -26,14 +26,14 @@ namespace Startron
         public static bool flipSide = false;
         public static bool flash = false;
         public static byte buildChoice = 0;
-        public static byte room = 5;
+        public static byte room = Constant.ROOM_MAIN;
         public static byte page = 0;
         public static byte captainsLogLine = 0;
         public static byte supplyTicks = 0;
         public static byte languageSelector = 0;
         public static byte mode = Constant.MODE_CREDITS;
-        public static byte perspective = 0;
-        public static byte location = 0;
+        public static byte perspective = Constant.PERS_OVERVIEW;
+        public static byte location = Constant.LOC_COSMOS;
         public static byte storyPoint = 0;
         public static byte menuChoice = 0;
         public static byte cargoChoice = 0;

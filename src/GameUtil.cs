@@ -7,8 +7,8 @@ namespace Startron {
         private static readonly Random random = new Random();
 
         public static void ResetPlayer() {
-            GameState.perspective = 0;
-            GameState.location = 2;
+            GameState.perspective = Constant.PERS_OVERVIEW;
+            GameState.location = Constant.LOC_BODY;
             GameState.storyPoint = 0;
             GameState.addons = new byte[4];
             GameState.damages = new byte[4];
@@ -30,7 +30,7 @@ namespace Startron {
             GameState.captainsLog = new string[16];
             GameState.transmissions = new List<Transmission>();
             GameState.flipSide = false;
-            GameState.room = 5;
+            GameState.room = Constant.ROOM_MAIN;
             GameState.currentMenu = null;
             GameState.menuChoice = 0;
             GameState.conversation = null;

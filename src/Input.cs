@@ -42,7 +42,7 @@ namespace Startron
         public void Update(byte mode)
         {
             // blocking read key
-            while (!Console.KeyAvailable || mode != 0)
+            while (!Console.KeyAvailable || mode != Constant.MODE_EXIT)
             {
                 ConsoleKeyInfo inputKey = Console.ReadKey(true);
                 switch (inputKey.Key)

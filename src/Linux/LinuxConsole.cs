@@ -11,7 +11,7 @@ namespace Startron {
             ConsoleUtil.screenWidth = sw;
             ConsoleUtil.screenHeight = sh;
 
-            Libc.setlocale(0, "");
+            Libc.setlocale(Libc.LC_ALL, "");
             screenPointer = NCurses.initscr();
             NCurses.cbreak();
             NCurses.nodelay(screenPointer, true);

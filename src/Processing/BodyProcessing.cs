@@ -157,7 +157,7 @@ namespace Startron
 			}
 
 			// Movement
-			if (GameState.mineTick == 0 && GameState.perspective == 0)
+			if (GameState.mineTick == 0 && GameState.perspective == Constant.PERS_OVERVIEW)
 			{
 				if (!GameState.captainsLogOpen)
 				{
@@ -490,8 +490,8 @@ namespace Startron
 					{
 						if (entity.type == 7 && GameState.levelGround == 104)
 						{
-							GameState.perspective = 5;
-							GameState.room = 5;
+							GameState.perspective = Constant.PERS_STATION;
+							GameState.room = Constant.ROOM_MAIN;
 							GameState.currentMenu = null;
 							GameState.menuChoice = 0;
 							GameState.conversation = null;
@@ -502,7 +502,7 @@ namespace Startron
 						GameState.lastSystem = GameState.inSystem;
 						GameState.lastEntity = GameState.inEntity;
 						entity.absentTime = GameState.cosmosClock;
-						GameState.location = 1;
+						GameState.location = Constant.LOC_SYSTEM;
 						GameState.systemPosX = entity.x;
 						GameState.systemPosY = entity.y;
 					}

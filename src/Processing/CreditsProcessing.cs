@@ -8,7 +8,7 @@ namespace Startron
 		{
 			if (GameState.keyLock)
 			{
-				GameState.mode = 3;
+				GameState.mode = Constant.MODE_MENU;
 			}
 
 			long millis = ProgramUtil.GetMillis();
@@ -34,11 +34,11 @@ namespace Startron
 
 						if (GameState.cosmosExists)
 						{
-							GameState.mode = 3;
+							GameState.mode = Constant.MODE_MENU;
 						}
 						else
 						{
-							GameState.mode = 2;
+							GameState.mode = Constant.MODE_INTRO;
 						}
 					}
 				}

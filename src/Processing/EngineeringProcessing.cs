@@ -8,26 +8,26 @@ namespace Startron
             {
                 if (input.bKey)
                 {
-                    GameState.perspective = 4;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_BRIDGE;
+                    return;
                 }
 
                 if (input.cKey)
                 {
-                    GameState.perspective = 2;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
+                    return;
                 }
 
                 if (input.vKey)
                 {
-                    GameState.perspective = 0;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
+                    return;
                 }
 
                 if (input.rKey)
                 {
                     GameState.transmissionsOpen = !GameState.transmissionsOpen;
-                    goto finish;
+                    return;
                 }
 
                 if (input.eKey)
@@ -47,14 +47,14 @@ namespace Startron
 
                             if ((haveResources || GameState.buildUnlimited) == false)
                             {
-                                goto finish;
+                                return;
                             }
 
                             AttributeUtil.Remove(GameState.damages, GameState.damages[GameState.damageChoice]);
 
                             if (GameState.buildUnlimited == true)
                             {
-                                goto finish;
+                                return;
                             }
                             
                             for (int j = 0; j < Constant.REPAIR_MENU[i].resources.GetLength(0); j++)
@@ -62,11 +62,11 @@ namespace Startron
                                 InventoryUtil.Take(GameState.inventory, Constant.REPAIR_MENU[i].resources[j, 0], Constant.REPAIR_MENU[i].resources[j, 1]);
                             }
                             
-                            goto finish;
+                            return;
                         }
                     }
                     
-                    goto finish;
+                    return;
                 }
 
                 if (input.upKey)
@@ -74,10 +74,10 @@ namespace Startron
                     if (GameState.damageChoice <= 0)
                     {
                         GameState.damageChoice = 3;
-                        goto finish;
+                        return;
                     }
                     GameState.damageChoice -= 1;
-                    goto finish;
+                    return;
                 }
 
                 if (input.downKey)
@@ -85,15 +85,12 @@ namespace Startron
                     if (GameState.damageChoice >= 3)
                     {
                         GameState.damageChoice = 0;
-                        goto finish;
+                        return;
                     }
                     GameState.damageChoice += 1;
-                    goto finish;
+                    return;
                 }
             }
-
-            finish:
-            return;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Startron
 		{
 			if (GameState.keyLock)
 			{
-				GameState.mode = 3;
+				GameState.mode = Constant.MODE_MENU;
 			}
 
 			long millis = ProgramUtil.GetMillis();
@@ -21,7 +21,7 @@ namespace Startron
 
 				if (GameState.introSlide >= Constant.INTRO_SLIDES.Length)
 				{
-					GameState.mode = 3;
+					GameState.mode = Constant.MODE_MENU;
 				}
 				else if (frameCount > Constant.INTRO_SLIDES[GameState.introSlide].displayFor)
 				{

@@ -34,7 +34,7 @@ namespace Startron
 						
 							if (ReadUtil.LoadCosmos(GameState.cosmosName))
 							{
-								GameState.mode = 4;
+								GameState.mode = Constant.MODE_GAME;
 							}
 							else
 							{
@@ -54,7 +54,7 @@ namespace Startron
 						
 					if (ReadUtil.LoadCosmos(GameState.cosmosName))
 					{
-						GameState.mode = 4;
+						GameState.mode = Constant.MODE_GAME;
 					}
 					else
 					{
@@ -197,7 +197,7 @@ namespace Startron
 				{
 					if (WriteUtil.saveThread.Status != TaskStatus.Running)
 					{
-						GameState.mode = 0;
+						GameState.mode = Constant.MODE_EXIT;
 					}
 				}
 			}

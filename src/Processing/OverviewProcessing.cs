@@ -8,31 +8,28 @@ namespace Startron
             {
                 if (input.bKey)
                 {
-                    GameState.perspective = 4;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_BRIDGE;
+                    return;
                 }
 
                 if (input.cKey)
                 {
-                    GameState.perspective = 2;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
+                    return;
                 }
                 
                 if (input.eKey)
                 {
-                    GameState.perspective = 1;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_ENGINEERING;
+                    return;
                 }
                 
                 if (input.rKey)
                 {
                     GameState.transmissionsOpen = !GameState.transmissionsOpen;
-                    goto finish;
+                    return;
                 }
             }
-
-            finish:
-            return;
         }
     }
 }

@@ -8,32 +8,32 @@ namespace Startron
             {
                 if (input.cKey)
                 {
-                    GameState.perspective = 2;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
+                    return;
                 }
                 
                 if (input.eKey)
                 {
-                    GameState.perspective = 1;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_ENGINEERING;
+                    return;
                 }
                     
                 if (input.vKey)
                 {
-                    GameState.perspective = 0;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
+                    return;
                 }
                 
                 if (input.bKey)
                 {
-                    GameState.perspective = 4;
-                    goto finish;
+                    GameState.perspective = Constant.PERS_BRIDGE;
+                    return;
                 }
                 
                 if (input.rKey)
                 {
                     GameState.transmissionsOpen = !GameState.transmissionsOpen;
-                    goto finish;
+                    return;
                 }
 
                 if (input.leftKey)
@@ -42,7 +42,7 @@ namespace Startron
                     {
                         GameState.lookingAtCollectible--;
                     }
-                    goto finish;
+                    return;
                 }
                 
                 if (input.rightKey)
@@ -51,12 +51,9 @@ namespace Startron
                     {
                         GameState.lookingAtCollectible++;
                     }
-                    goto finish;
+                    return;
                 }
             }
-
-            finish:
-            return;
         }
     }
 }

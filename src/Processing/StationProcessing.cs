@@ -15,69 +15,69 @@ namespace Startron
             {
                 if (input.bKey)
                 {
-                    GameState.perspective = 4;
+                    GameState.perspective = Constant.PERS_BRIDGE;
                 }
                 else if (input.cKey)
                 {
-                    GameState.perspective = 2;
+                    GameState.perspective = Constant.PERS_CARGO_BAY;
                 }
                 else if (input.eKey)
                 {
-                    GameState.perspective = 1;
+                    GameState.perspective = Constant.PERS_ENGINEERING;
                 }
                 else if (input.vKey)
                 {
-                    GameState.perspective = 0;
+                    GameState.perspective = Constant.PERS_OVERVIEW;
                 }
                 else if (input.rKey)
                 {
                     GameState.transmissionsOpen = !GameState.transmissionsOpen;
                 }
-                else if (input.sKey == true && GameState.room == 5)
+                else if (input.sKey == true && GameState.room == Constant.ROOM_MAIN)
                 {
-                    GameState.room = 6;
+                    GameState.room = Constant.ROOM_SCRAP;
                     GameState.currentMenu = Constant.SCRAP_MENU;
                 }
 
-                if (GameState.room == 5)
+                if (GameState.room == Constant.ROOM_MAIN)
                 {
                     if (input.aKey)
                     {
-                        if (GameState.room == 5)
+                        if (GameState.room == Constant.ROOM_MAIN)
                         {
-                            GameState.room = 1;
+                            GameState.room = Constant.ROOM_BAR;
                             GameState.currentMenu = Constant.BAR_MENU;
                         }
                         GameState.keyLock = true;
                     }
                     else if (GameState.inEntity % 2 == 0 && input.oKey)
                     {
-                        if (GameState.room == 5)
+                        if (GameState.room == Constant.ROOM_MAIN)
                         {
                             GameState.currentMenu = null;
-                            GameState.room = 4;
+                            GameState.room = Constant.ROOM_ADDONS;
                         }
                     }
                     else if (GameState.inEntity % 2 == 1 && input.pKey)
                     {
-                        if (GameState.room == 5)
+                        if (GameState.room == Constant.ROOM_MAIN)
                         {
-                            GameState.room = 3;
+                            GameState.room = Constant.ROOM_PARTS;
                             GameState.currentMenu = Constant.PARTS_MENU;
                         }
                     }
                     else if (input.dKey)
                     {
-                        if (GameState.room == 5)
+                        if (GameState.room == Constant.ROOM_MAIN)
                         {
-                            GameState.room = 0;
+                            GameState.room = Constant.ROOM_DATABASE;
                             GameState.currentMenu = null;
                         }
                         GameState.keyLock = true;
                     }
                     else if (input.tKey && outpost)
                     {
-                        if (GameState.room == 5)
+                        if (GameState.room == Constant.ROOM_MAIN)
                         {
                             if (AttributeUtil.Contains(GameState.collectibles, 253) == false)
                             {
@@ -85,7 +85,7 @@ namespace Startron
                                 GameUtil.SetMessage(GameState.text.GetText("collectedCollectible") + GameState.text.GetTileName(253));
                             }
                             
-                            GameState.room = 8;
+                            GameState.room = Constant.ROOM_PIRATE;
                             GameState.currentMenu = Constant.PIRATE_MENU;
                         }
 
@@ -97,19 +97,19 @@ namespace Startron
                 {
                     if (GameState.conversation == null)
                     {
-                        if (GameState.room == 5)
+                        if (GameState.room == Constant.ROOM_MAIN)
                         {
-                            GameState.perspective = 0;
+                            GameState.perspective = Constant.PERS_OVERVIEW;
                         }
-                        else if (GameState.room == 7)
+                        else if (GameState.room == Constant.ROOM_ROCK_BLASTER)
                         {
-                            GameState.room = 1;
+                            GameState.room = Constant.ROOM_BAR;
                         }
                         else
                         {
                             GameState.menuChoice = 0;
                             GameState.currentMenu = null;
-                            GameState.room = 5;
+                            GameState.room = Constant.ROOM_MAIN;
                         }
                     }
                     else
@@ -121,20 +121,20 @@ namespace Startron
 
             if (GameState.keyLock == false)
             {
-                if (GameState.room == 1 && GameState.inEntity % 3 == 0 && input.aKey)
+                if (GameState.room == Constant.ROOM_BAR && GameState.inEntity % 3 == 0 && input.aKey)
                 {
-                    GameState.room = 7;
+                    GameState.room = Constant.ROOM_ROCK_BLASTER;
                 }
                 
-                if (GameState.room == 1 && GameState.conversation == null && input.tKey)
+                if (GameState.room == Constant.ROOM_BAR && GameState.conversation == null && input.tKey)
                 {
                     GameState.conversation = new Transmission((byte)random.Next(16), -1, -1, -1, -1, GameState.text.GetText("patronConversation" + (1 + random.Next(Constant.MAX_PATRON_CONVERSATION))));
                 }
                 
-                if (GameState.room == 7)
+                if (GameState.room == Constant.ROOM_ROCK_BLASTER)
                 {
                     Startron.RockBlaster.RockBlasterProcessing.Process(input);
-                    goto finish;
+                    return;
                 }
 
                 if (input.leftKey)
@@ -195,7 +195,7 @@ namespace Startron
                     }
                 }
 
-                if (GameState.room == 4)
+                if (GameState.room == Constant.ROOM_ADDONS)
                 {
                     if (input.upKey)
                     {
@@ -207,7 +207,7 @@ namespace Startron
                         {
                             GameState.menuChoice -= 1;
                         }
-                        goto finish;
+                        return;
                     }
 
                     if (input.downKey)
@@ -220,7 +220,7 @@ namespace Startron
                         {
                             GameState.menuChoice += 1;
                         }
-                        goto finish;
+                        return;
                     }
 
                     if (input.enterKey || input.spaceKey)
@@ -230,7 +230,7 @@ namespace Startron
                             if ((Constant.ADDONS_MENU[GameState.menuChoice, 0] == 3 && GameState.engineColour == 12) || (Constant.ADDONS_MENU[GameState.menuChoice, 0] == 5 && GameState.engineColour == 10) || (Constant.ADDONS_MENU[GameState.menuChoice, 0] == 4 && GameState.engineColour == 9))
                             {
                                 GameUtil.SetWarning(GameState.text.GetText("alreadyPurchased"));
-                                goto finish;
+                                return;
                             }
                             
                             if (GameState.chits >= Constant.ADDONS_MENU[GameState.menuChoice, 1])
@@ -253,13 +253,13 @@ namespace Startron
                             {
                                 GameUtil.SetWarning(GameState.text.GetText("noFunds"));
                             }
-                            goto finish;
+                            return;
                         }
                         
                         if (AttributeUtil.Contains(GameState.addons, (byte)Constant.ADDONS_MENU[GameState.menuChoice, 0]))
                         {
                             GameUtil.SetWarning(GameState.text.GetText("alreadyPurchased"));
-                            goto finish;
+                            return;
                         }
                         
                         if (GameState.chits >= Constant.ADDONS_MENU[GameState.menuChoice, 1])
@@ -274,9 +274,6 @@ namespace Startron
                     }
                 }
             }
-            
-            finish:
-            return;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Startron
                 GameUtil.SendTransmission(0, 0, 1, GameState.text.GetText("story1"));
             }
 
-            if (GameState.storyPoint == 0 && GameState.perspective == 5)
+            if (GameState.storyPoint == 0 && GameState.perspective == Constant.PERS_STATION)
             {
                 GameUtil.SendTransmission(0, GameState.text.GetText("story2"));
                 GameState.storyPoint++;

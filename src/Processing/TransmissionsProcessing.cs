@@ -18,7 +18,7 @@ namespace Startron
                     {
                         GameState.viewingTransmission = GameState.transmissions.Count - 1;
                     }
-                    goto finish;
+                    return;
                 }
                 
                 if (input.plusKey)
@@ -33,9 +33,6 @@ namespace Startron
                     }
                 }
             }
-
-            finish:
-            return;
         }
     }
 }

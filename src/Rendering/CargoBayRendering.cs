@@ -42,7 +42,7 @@ namespace Startron
 
         private static void DrawUi()
         {
-            if (GameState.location == 2)
+            if (GameState.location == Constant.LOC_BODY)
             {
                 var entity = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
 
