@@ -32,23 +32,22 @@ namespace Startron
 
     public static void Generate()
     {
-      GameState.savingTick = ProgramUtil.isWindows ? (short) 15 : (short) 40;
+      GameState.savingTick = ProgramUtil.isWindows ? Constant.WINDOWS_SAVING_COOLDOWN_TICK : Constant.LINUX_SAVING_COOLDOWN_TICK;
       CosmosGenerator.systems = new System[128];
       CosmosGenerator.systemIndex = 0;
 
-      bool b = false;
-      CosmosGenerator.placedFootprint = b;
-      CosmosGenerator.placedRobuddy = b;
-      CosmosGenerator.placedBlade = b;
-      CosmosGenerator.placedTrash = b;
-      CosmosGenerator.placedFossil = b;
-      CosmosGenerator.placedBeandog = b;
-      CosmosGenerator.placedScrolls = b;
-      CosmosGenerator.placed437 = b;
-      CosmosGenerator.placedRelic = b;
-      CosmosGenerator.placedShip = b;
-      CosmosGenerator.placedSocks = b;
-      CosmosGenerator.placedUrchin = b;
+      CosmosGenerator.placedFootprint = false;
+      CosmosGenerator.placedRobuddy = false;
+      CosmosGenerator.placedBlade = false;
+      CosmosGenerator.placedTrash = false;
+      CosmosGenerator.placedFossil = false;
+      CosmosGenerator.placedBeandog = false;
+      CosmosGenerator.placedScrolls = false;
+      CosmosGenerator.placed437 = false;
+      CosmosGenerator.placedRelic = false;
+      CosmosGenerator.placedShip = false;
+      CosmosGenerator.placedSocks = false;
+      CosmosGenerator.placedUrchin = false;
 
       CosmosGenerator.AddSystem(0, 0, 255);
       CosmosGenerator.gen = 1;
@@ -951,11 +950,11 @@ namespace Startron
               entity.map[size + x, height + y] = 134;
             }
           }
-          // Exian axis
+          // Horizontal axis
           for (int x = 1; x < 31; x++) {
             entity.map[x, height] = 134;
           }
-          // Opian axis
+          // Vertical axis
           for (int y = 1; y < 15; y++) {
             entity.map[size, y] = 134;
           }

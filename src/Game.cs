@@ -253,7 +253,7 @@ namespace Startron
                         GameState.captainsLog[GameState.captainsLogLine] = GameState.typedString;
                         GameState.captainsLogOpen = false;
                     }
-                    GameState.savingTick = (short) (ProgramUtil.isWindows ? 15 : 40);
+                    GameState.savingTick = ProgramUtil.isWindows ? Constant.WINDOWS_SAVING_COOLDOWN_TICK : Constant.LINUX_SAVING_COOLDOWN_TICK;
                     GameState.cosmosExists = false; // will force cosmos to restart from saved position
                     GameUtil.SetMessage(null);
                     ProgramUtil.Save();

@@ -20,7 +20,7 @@ namespace Startron
 		}
 		public static Task GetNewSaveThread()
 		{
-			GameState.savingTick = ProgramUtil.isWindows ? (short)15 : (short)40;
+			GameState.savingTick = ProgramUtil.isWindows ? Constant.WINDOWS_SAVING_COOLDOWN_TICK : Constant.LINUX_SAVING_COOLDOWN_TICK;
 			return new Task(() => {
 				WriteUtil.SaveCosmos(GameState.systems, GameState.cosmosName);
 			});
@@ -89,7 +89,7 @@ namespace Startron
 				}
 
 			}
-			GameState.savingTick = ProgramUtil.isWindows ? (short)15 : (short)40;
+			GameState.savingTick = ProgramUtil.isWindows ? Constant.WINDOWS_SAVING_COOLDOWN_TICK : Constant.LINUX_SAVING_COOLDOWN_TICK;
 		}
     }
 }

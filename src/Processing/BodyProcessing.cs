@@ -36,11 +36,11 @@ namespace Startron
 					standerHeight = 32;
 					if (standerPosX >= 0 && standerPosX < entity.width && standerPosY >= 0 && standerPosY < entity.height)
 					{
-						int wiryStanderPosY = standerPosY + (entity.height / 2);
-						if (standerPosX >= 0 && standerPosX < entity.width && wiryStanderPosY >= 0 && wiryStanderPosY < entity.height)
+						int standerAirPosY = standerPosY + (entity.height / 2);
+						if (standerPosX >= 0 && standerPosX < entity.width && standerAirPosY >= 0 && standerAirPosY < entity.height)
 						{
 							GameState.levelGround = entity.map[standerPosX, standerPosY];
-							GameState.levelAir = entity.map[standerPosX, wiryStanderPosY];
+							GameState.levelAir = entity.map[standerPosX, standerAirPosY];
 						}
 						else
 						{
@@ -63,11 +63,11 @@ namespace Startron
 					standerHeight = 32;
 					if (standerPosX >= 0 && standerPosX < entity.width && standerPosY >= 0 && standerPosY < entity.height)
 					{
-						int wiryStanderPosY = standerPosY + (entity.height / 2);
-						if (standerPosX >= 0 && standerPosX < entity.width && wiryStanderPosY >= 0 && wiryStanderPosY < entity.height)
+						int standerAirPosY = standerPosY + (entity.height / 2);
+						if (standerPosX >= 0 && standerPosX < entity.width && standerAirPosY >= 0 && standerAirPosY < entity.height)
 						{
 							GameState.levelGround = entity.map[standerPosX, standerPosY];
-							GameState.levelAir = entity.map[standerPosX, wiryStanderPosY];
+							GameState.levelAir = entity.map[standerPosX, standerAirPosY];
 						}
 						else
 						{
@@ -90,11 +90,11 @@ namespace Startron
 					standerHeight = 64;
 					if (standerPosX >= 0 && standerPosX < entity.width && standerPosY >= 0 && standerPosY < entity.height)
 					{
-						int wiryStanderPosY = standerPosY + (entity.height / 2);
-						if (standerPosX >= 0 && standerPosX < entity.width && wiryStanderPosY >= 0 && wiryStanderPosY < entity.height)
+						int standerAirPosY = standerPosY + (entity.height / 2);
+						if (standerPosX >= 0 && standerPosX < entity.width && standerAirPosY >= 0 && standerAirPosY < entity.height)
 						{
 							GameState.levelGround = entity.map[standerPosX, standerPosY];
-							GameState.levelAir = entity.map[standerPosX, wiryStanderPosY];
+							GameState.levelAir = entity.map[standerPosX, standerAirPosY];
 						}
 						else
 						{
@@ -117,11 +117,11 @@ namespace Startron
 					standerHeight = 64;
 					if (standerPosX >= 0 && standerPosX < entity.width && standerPosY >= 0 && standerPosY < entity.height)
 					{
-						int wiryStanderPosY = standerPosY + (entity.height / 2);
-						if (standerPosX >= 0 && standerPosX < entity.width && wiryStanderPosY >= 0 && wiryStanderPosY < entity.height)
+						int standerAirPosY = standerPosY + (entity.height / 2);
+						if (standerPosX >= 0 && standerPosX < entity.width && standerAirPosY >= 0 && standerAirPosY < entity.height)
 						{
 							GameState.levelGround = entity.map[standerPosX, standerPosY];
-							GameState.levelAir = entity.map[standerPosX, wiryStanderPosY];
+							GameState.levelAir = entity.map[standerPosX, standerAirPosY];
 						}
 						else
 						{

@@ -29,8 +29,8 @@ namespace Startron
 
             if (GameState.storyPoint == 2)
             {
-                var hasShrine = false;
-                var couldWeldSalvagers = false;
+                var hasMine = false;
+                var isOverDeposit = false;
                 
                 if (GameState.inEntity > -1 && GameState.inEntity < GameState.systems[GameState.inSystem].entities.Length)
                 {
@@ -44,22 +44,22 @@ namespace Startron
                         {
                             for (int j = 0; j < area; j++)
                             {
-                                if (e.map[i, j + area] == 105)
+                                if (e.map[i, j + area] == Constant.TIL_MINE)
                                 {
-                                    hasShrine = true;
+                                    hasMine = true;
 
                                     if ((e.map[i, j] >= 2 && e.map[i, j] <= 10) || (e.map[i, j] >= 12 && e.map[i, j] <= 14))
                                     {
-                                        couldWeldSalvagers = true;
+                                        isOverDeposit = true;
                                     }
                                 }
                             }
                         }
                     }
                     
-                    if (hasShrine == true)
+                    if (hasMine == true)
                     {
-                        if (couldWeldSalvagers == true)
+                        if (isOverDeposit == true)
                         {
                             GameUtil.SendTransmission(0, GameState.text.GetText("story4"));
                             GameState.storyPoint++;
@@ -80,7 +80,7 @@ namespace Startron
 
             if (GameState.storyPoint == 4)
             {
-                var hasShrine = false;
+                var hasMine = false;
 
                 if (GameState.inEntity > -1 && GameState.inEntity < GameState.systems[GameState.inSystem].entities.Length)
                 {
@@ -96,14 +96,14 @@ namespace Startron
                             {
                                 if (e.map[i, j] == 107)
                                 {
-                                    hasShrine = true;
+                                    hasMine = true;
                                 }
                             }
                         }
                     }
                 }
 
-                if (hasShrine == true)
+                if (hasMine == true)
                 {
                     GameUtil.SendTransmission(0, GameState.text.GetText("story6"));
                     GameState.storyPoint++;
