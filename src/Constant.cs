@@ -659,7 +659,7 @@ namespace Startron
 
         public const float DUST_PARTICLE_VELOCITY = 0.2f;
 
-        public const double RAD_VALD = 0.017453292519943295;
+        public const double DEGREES_TO_RADIANS = 0.017453292519943295;
         public const double ROTATION_TO_DISTANCE = 0.5;
 
         public const char TRANSPARENT_CHARACTER = '₧';

@@ -56,8 +56,8 @@ namespace Startron
 					GameState.bodyAvailable = false;
 					GameState.location = Constant.LOC_SYSTEM;
 					int angle = random.Next(8) * 45;
-					GameState.systemPosX = (int)(32 * Math.Sin(angle * Constant.RAD_VALD));
-					GameState.systemPosY = (int)(32 * Math.Cos(angle * Constant.RAD_VALD));
+					GameState.systemPosX = (int)(32 * Math.Sin(angle * Constant.DEGREES_TO_RADIANS));
+					GameState.systemPosY = (int)(32 * Math.Cos(angle * Constant.DEGREES_TO_RADIANS));
 				}
 				else if (input.fKey && GameState.systemAvailable)
 				{

@@ -322,8 +322,8 @@ namespace Startron
 							}
 							else
 							{
-								entity.x = (int)(Math.Sin(entity.angle * Constant.RAD_VALD) * entity.distance);
-								entity.y = (int)(-Math.Cos(entity.angle * Constant.RAD_VALD) * Constant.ROTATION_TO_DISTANCE * entity.distance);
+								entity.x = (int)(Math.Sin(entity.angle * Constant.DEGREES_TO_RADIANS) * entity.distance);
+								entity.y = (int)(-Math.Cos(entity.angle * Constant.DEGREES_TO_RADIANS) * Constant.ROTATION_TO_DISTANCE * entity.distance);
 							}
 						}
 
@@ -339,10 +339,10 @@ namespace Startron
 				if (system.type == 9)
 				{
 					int angle = random.Next(Constant.ROTATION);
-					EmitDustParticle((int)(Math.Sin(angle * Constant.RAD_VALD) * 30),
-						(int)(Math.Cos(angle * Constant.RAD_VALD) * 15),
-						(float)(Math.Sin((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 1.5),
-						(float)(Math.Cos((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 1.5),
+					EmitDustParticle((int)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * 30),
+						(int)(Math.Cos(angle * Constant.DEGREES_TO_RADIANS) * 15),
+						(float)(Math.Sin((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 1.5),
+						(float)(Math.Cos((angle + 80 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 1.5),
 						500,
 						(random.Next(2) == 0) ? (short)7 : (short)8);
 				}
@@ -356,8 +356,8 @@ namespace Startron
 						if (entity != null && entity.type != Constant.ENT_SHIP)
 						{
 							EmitDustParticle(entity.x, entity.y,
-							(float)(Math.Sin((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 0.2f),
-							(float)(-Math.Cos((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.RAD_VALD) * 0.2f),
+							(float)(Math.Sin((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 0.2f),
+							(float)(-Math.Cos((entity.angle - 130 + random.Next(Constant.DUST_ANGLE_NOISE)) * Constant.DEGREES_TO_RADIANS) * 0.2f),
 							500,
 							(random.Next(2) == 0) ? (short)7 : (short)8);
 						}
@@ -489,13 +489,13 @@ namespace Startron
 								int angle = (int)ProgramUtil.ATanFull(particle.x, particle.y);
 								if (system.type == 9)
 								{
-									particle.vx += (float)(Math.Sin(angle * Constant.RAD_VALD) * force * force * 0.00001f);
-									particle.vy += (float)(Math.Cos(angle * Constant.RAD_VALD) * force * force * 0.00001f);
+									particle.vx += (float)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.00001f);
+									particle.vy += (float)(Math.Cos(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.00001f);
 								}
 								else
 								{
-									particle.vx += (float)(Math.Sin(angle * Constant.RAD_VALD) * force * force * 0.0000001f);
-									particle.vy += (float)(Math.Cos(angle * Constant.RAD_VALD) * force * force * 0.0000001f);
+									particle.vx += (float)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.0000001f);
+									particle.vy += (float)(Math.Cos(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.0000001f);
 								}
 							}
 						}
