@@ -101,7 +101,7 @@ namespace Startron {
                     else {
                         inventory[j, 1] = 32766;
                     }
-                    entity.ModifyRating(2, amount);
+                    entity.ModifyRating(Constant.RATING_PRODUCTION, amount);
                 }
             }
         }

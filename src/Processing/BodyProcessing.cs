@@ -218,8 +218,8 @@ namespace Startron
 										if (entity.map[standerPosX, standerPosY] == 205)
 										{
 											GameUtil.SendTransmission(0, GameState.inSystem, GameState.inEntity, GameState.text.GetText("primeDirective"));
-											GameState.chits -= 1000;
-											entity.ModifyRating(0, -150);
+											GameState.chits -= Constant.PRIME_DIRECTIVE_FINE;
+											entity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_DESTROY);
 
 											if (GameState.chits < 0)
 											{
@@ -950,7 +950,7 @@ namespace Startron
 						case 94:
 							if (y > 0)
 							{
-								inEntity.ModifyRating(1, 1);
+								inEntity.ModifyRating(Constant.RATING_TOURISM, Constant.RATING_GARDEN);
 							}
 							break;
 
@@ -1060,7 +1060,7 @@ namespace Startron
 								TileUtil.ClearSupply(inEntity, x, y - pairOffset);
 								TileUtil.ClearTempSupply(inEntity, x, y - pairOffset);
 								GameState.supplyTicks = 8;
-								inEntity.ModifyRating(1, -25);
+								inEntity.ModifyRating(Constant.RATING_TOURISM, Constant.RATING_DEATH);
 							}
 							else
 							{
@@ -1089,15 +1089,15 @@ namespace Startron
 						case 122:
 							if (y > 0 && TileUtil.IsAdjacentToWire(198, inEntity, x, y - pairOffset))
 							{
-								inEntity.ModifyRating(0, 1);
-								inEntity.ModifyRating(1, 1);
+								inEntity.ModifyRating(Constant.RATING_SCIENCE, 1);
+								inEntity.ModifyRating(Constant.RATING_TOURISM, 1);
 							}
 							break;
 
 						case 123:
 							if (y > 0 && TileUtil.IsAdjacentToWire(198, inEntity, x, y - pairOffset))
 							{
-								inEntity.ModifyRating(1, 1);
+								inEntity.ModifyRating(Constant.RATING_TOURISM, Constant.RATING_GUESTS);
 							}
 							break;
 
@@ -1206,7 +1206,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1217,8 +1217,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x, y - 1 - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1247,7 +1247,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1258,8 +1258,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x, y + 1 - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1290,7 +1290,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1301,8 +1301,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x, y - 1 - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1333,7 +1333,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1344,8 +1344,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x, y + 1 - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1374,7 +1374,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1385,8 +1385,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x - 1, y - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1415,7 +1415,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1426,8 +1426,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x + 1, y - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1458,7 +1458,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1469,8 +1469,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x - 1, y - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1501,7 +1501,7 @@ namespace Startron
 														inEntity.tempMap[x, y] = 0;
 														InventoryUtil.Give(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
 														InventoryUtil.IncreaseRate(inEntity.inventory, TileUtil.GetResourceFromTile(inEntity.map[x, y]));
-														inEntity.ModifyRating(2, 1);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_GATHER);
 													}
 												}
 												break;
@@ -1512,8 +1512,8 @@ namespace Startron
 													if (TileUtil.IsAdjacentToWire(202, inEntity, x + 1, y - pairOffset) && inEntity.map[x, y] == 40)
 													{
 														inEntity.tempMap[x, y] = 0;
-														inEntity.ModifyRating(2, 1);
-														inEntity.ModifyRating(0, 5);
+														inEntity.ModifyRating(Constant.RATING_PRODUCTION, Constant.RATING_LAB_PROVIDE);
+														inEntity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_LAB_USE);
 													}
 												}
 												break;
@@ -1641,12 +1641,12 @@ namespace Startron
 												if (inEntity.tempMap[walkerPosX, walkerPosY] == 15)
 												{
 													inEntity.tempMap[walkerPosX, walkerPosY] = 17;
-													inEntity.ModifyRating(1, -2);
+													inEntity.ModifyRating(Constant.RATING_TOURISM, Constant.RATING_POLLUTION);
 												}
 												else if (inEntity.tempMap[walkerPosX, walkerPosY] == 17)
 												{
 													inEntity.tempMap[walkerPosX, walkerPosY] = 15;
-													inEntity.ModifyRating(1, 2);
+													inEntity.ModifyRating(Constant.RATING_TOURISM, Constant.RATING_CLEANING);
 												}
 											}
 										}
