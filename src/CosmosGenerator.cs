@@ -369,20 +369,20 @@ namespace Startron
         system.entities[i] = new Entity(name, type, sub, distance, angle);
 
         switch (system.entities[i].type) {
-          case 1 :
+          case Constant.ENT_ROCKS :
             CosmosGenerator.GenerateRocksMap(system.entities[i]);
             break;
-          case 2 :
+          case Constant.ENT_MOON :
             CosmosGenerator.GenerateMoonMap(system.entities[i]);
             break;
-          case 3 :
+          case Constant.ENT_PLANET :
             CosmosGenerator.GeneratePlanetMap(system.entities[i],
               withCivilisation);
             break;
-          case 4 :
+          case Constant.ENT_GAS_GIANT :
             CosmosGenerator.GenerateGasGiantMap(system.entities[i]);
             break;
-          case 7 :
+          case Constant.ENT_STATION :
             CosmosGenerator.GenerateStationMap(system.entities[i]);
             break;
           default :
@@ -1240,10 +1240,10 @@ namespace Startron
 
           if (entity.hasLithrogen) {
             switch (entity.type) {
-              case 1 :
-              case 2 :
-              case 3 :
-              case 4 :
+              case Constant.ENT_ROCKS :
+              case Constant.ENT_MOON :
+              case Constant.ENT_PLANET :
+              case Constant.ENT_GAS_GIANT :
               
                 for (int lc = 128; !CosmosGenerator.placedUrchin && lc > 0; lc--) {
                   int x = CosmosGenerator.random.Next(entity.width);
@@ -1278,10 +1278,10 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
-            case 2 :
-            case 3 :
-            case 4 :
+            case Constant.ENT_ROCKS :
+            case Constant.ENT_MOON :
+            case Constant.ENT_PLANET :
+            case Constant.ENT_GAS_GIANT :
               for (int lc = 128; !CosmosGenerator.placedSocks && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1313,10 +1313,10 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
-            case 2 :
-            case 3 :
-            case 4 :
+            case Constant.ENT_ROCKS :
+            case Constant.ENT_MOON :
+            case Constant.ENT_PLANET :
+            case Constant.ENT_GAS_GIANT :
               for (int lc = 128; !CosmosGenerator.placedShip && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1348,10 +1348,10 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
-            case 2 :
-            case 3 :
-            case 4 :
+            case Constant.ENT_ROCKS :
+            case Constant.ENT_MOON :
+            case Constant.ENT_PLANET :
+            case Constant.ENT_GAS_GIANT :
               for (int lc = 128; !CosmosGenerator.placedRelic && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1383,7 +1383,7 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
+            case Constant.ENT_ROCKS :
               for (int lc = 128; !CosmosGenerator.placed437 && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1414,7 +1414,7 @@ namespace Startron
 
           if (entity.hasCivilisation) {
             switch (entity.type) {
-              case 3 :
+              case Constant.ENT_PLANET :
                 for (int lc = 128; !CosmosGenerator.placedScrolls && lc > 0; lc--) {
                   int x = CosmosGenerator.random.Next(entity.width);
                   int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1447,10 +1447,10 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
-            case 2 :
-            case 3 :
-            case 4 :
+            case Constant.ENT_ROCKS :
+            case Constant.ENT_MOON :
+            case Constant.ENT_PLANET :
+            case Constant.ENT_GAS_GIANT :
               for (int lc = 128; !CosmosGenerator.placedBeandog && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1482,10 +1482,10 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
-            case 2 :
-            case 3 :
-            case 4 :
+            case Constant.ENT_ROCKS :
+            case Constant.ENT_MOON :
+            case Constant.ENT_PLANET :
+            case Constant.ENT_GAS_GIANT :
               for (int lc = 128; !CosmosGenerator.placedFossil && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1516,7 +1516,7 @@ namespace Startron
 
           if (entity.hasLithrogen) {
             switch (entity.type) {
-              case 3 :
+              case Constant.ENT_PLANET :
                 for (int lc = 128; !CosmosGenerator.placedTrash && lc > 0; lc--) {
                   int x = CosmosGenerator.random.Next(entity.width);
                   int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1549,10 +1549,10 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
-            case 2 :
-            case 3 :
-            case 4 :
+            case Constant.ENT_ROCKS :
+            case Constant.ENT_MOON :
+            case Constant.ENT_PLANET :
+            case Constant.ENT_GAS_GIANT :
               for (int lc = 128; !CosmosGenerator.placedBlade && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1584,10 +1584,10 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 1 :
-            case 2 :
-            case 3 :
-            case 4 :
+            case Constant.ENT_ROCKS :
+            case Constant.ENT_MOON :
+            case Constant.ENT_PLANET :
+            case Constant.ENT_GAS_GIANT :
               for (int lc = 128; !CosmosGenerator.placedRobuddy && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);
@@ -1619,7 +1619,7 @@ namespace Startron
             CosmosGenerator.random.Next(system.entities.Length)];
 
           switch (entity.type) {
-            case 2 :
+            case Constant.ENT_MOON :
               for (int lc = 128; !CosmosGenerator.placedFootprint && lc > 0; lc--) {
                 int x = CosmosGenerator.random.Next(entity.width);
                 int y = CosmosGenerator.random.Next(entity.height >> 1);

@@ -70,21 +70,21 @@ namespace Startron {
       int index = 0;
       string[] rawMap = serialisedMap.Split(',');
       for (int i = 0; i < rawMap.Length - 1; i += 2) {
-        byte colour = byte.Parse(rawMap[i]);
+        byte tile = byte.Parse(rawMap[i]);
         short repetitions = short.Parse(rawMap[i + 1]);
         for (int j = 0; j < repetitions; j++) {
-          map[index % width, index / width] = colour;
+          map[index % width, index / width] = tile;
           index ++;
         }
       }
     }
     public string Serialise () {
-      string serialisedConnection = "entity:" + name + "," + type.ToString() + "," + distance.ToString() + "," + angle.ToString() + "," + ratingScience.ToString() + "," + ratingTourism.ToString() + "," + ratingProduction.ToString() + "," + subType.ToString() + "\n";
+      string serialisedEntity = "entity:" + name + "," + type.ToString() + "," + distance.ToString() + "," + angle.ToString() + "," + ratingScience.ToString() + "," + ratingTourism.ToString() + "," + ratingProduction.ToString() + "," + subType.ToString() + "\n";
       if (map != null && width > 0 && height > 0) {
-        serialisedConnection += "entityInventory:" + SerialiseInventory() + "\n";
-        serialisedConnection += "entityMap:" + SerialiseMap() + "\n";
+        serialisedEntity += "entityInventory:" + SerialiseInventory() + "\n";
+        serialisedEntity += "entityMap:" + SerialiseMap() + "\n";
       }
-      return serialisedConnection;
+      return serialisedEntity;
     }
     private string SerialiseInventory () {
       string rawInventory = "";
@@ -95,45 +95,45 @@ namespace Startron {
     }
     private string SerialiseMap () {
       string rawMap = "";
-      byte lastColour = 0;
+      byte lastTile = 0;
       short repetitions = 0;
       for (int y = 0; y < height; y ++) {
         for (int x = 0; x < width; x ++) {
-          if (map[x, y] == lastColour) {
+          if (map[x, y] == lastTile) {
             repetitions ++;
           } else {
-            rawMap += lastColour.ToString() + "," + repetitions.ToString() + ",";
-            lastColour = map[x, y];
+            rawMap += lastTile.ToString() + "," + repetitions.ToString() + ",";
+            lastTile = map[x, y];
             repetitions = 1;
           }
         }
       }
-      rawMap += lastColour.ToString() + "," + repetitions.ToString() + ",";
+      rawMap += lastTile.ToString() + "," + repetitions.ToString() + ",";
       return rawMap;
     }
     private void CreateEmptyMap (byte type) {
       switch (type) {
       case Constant.ENT_ROCKS:
-        width = 64;
-        height = 64;
+        width = Constant.MAP_ROCKS_WIDTH;
+        height = Constant.MAP_ROCKS_HEIGHT;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
       case Constant.ENT_MOON:
-        width = 128;
-        height = 64;
+        width = Constant.MAP_MOON_WIDTH;
+        height = Constant.MAP_MOON_HEIGHT;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
       case Constant.ENT_PLANET:
-        width = 256;
-        height = 128;
+        width = Constant.MAP_PLANET_WIDTH;
+        height = Constant.MAP_PLANET_HEIGHT;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
       case Constant.ENT_GAS_GIANT:
-        width = 128;
-        height = 128;
+        width = Constant.MAP_GAS_GIANT_WIDTH;
+        height = Constant.MAP_GAS_GIANT_HEIGHT;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;
@@ -142,8 +142,8 @@ namespace Startron {
       case Constant.ENT_SHIP:
         break;
       case Constant.ENT_STATION:
-        width = 32;
-        height = 16;
+        width = Constant.MAP_STATION_WIDTH;
+        height = Constant.MAP_STATION_HEIGHT;
         map = new byte[width, height];
         tempMap = new byte[width, height];
         break;

@@ -95,7 +95,7 @@ namespace Startron {
         }
 
         public static void CalculateCloudLimits(Entity entity) {
-            if (entity.type == 3) {
+            if (entity.type == Constant.ENT_PLANET) {
                 GameState.cloudLimits = new int[64];
                 for (int y = 0; y < 64; y++) {
                     int start = 0;

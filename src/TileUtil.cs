@@ -34,14 +34,14 @@ namespace Startron {
                 case 15:
                 case 17:
                     switch (entity.type) {
-                        case 2:
+                        case Constant.ENT_MOON:
                             if (entity.map[tileX, tileY] != 0
                                 && entity.map[tileX, tileY] != 15
                                 && entity.map[tileX, tileY] != 17) {
                                 AddTile(entity, tileX, tileY, 98);
                             }
                             break;
-                        case 3:
+                        case Constant.ENT_PLANET:
                             if (entity.map[tileX, tileY] != 0
                                 && entity.map[tileX, tileY] != 15
                                 && entity.map[tileX, tileY] != 17) {
@@ -58,7 +58,7 @@ namespace Startron {
                         GameUtil.SetMessage(GameState.text.GetText("collectibleWarning"));
                     }
                     else
-                    if (entity.type == 3) {
+                    if (entity.type == Constant.ENT_PLANET) {
                         entity.map[tileX, tileY + entity.height / 2] = 15;
                     }
                     else {

@@ -29,7 +29,7 @@ namespace Startron
 			int standerHeight;
 			switch (entity.type)
 			{
-				case 1:
+				case Constant.ENT_ROCKS:
 					standerPosX = GameState.bodyPosX + 32;
 					standerPosY = GameState.bodyPosY + 16;
 					standerWidth = 64;
@@ -56,7 +56,7 @@ namespace Startron
 
 					break;
 
-				case 2:
+				case Constant.ENT_MOON:
 					standerPosX = GameState.bodyPosX + 64 + (GameState.flipSide ? 64 : 0);
 					standerPosY = GameState.bodyPosY + 16;
 					standerWidth = 64;
@@ -83,7 +83,7 @@ namespace Startron
 
 					break;
 
-				case 3:
+				case Constant.ENT_PLANET:
 					standerPosX = GameState.bodyPosX + 128 + (GameState.flipSide ? 128 : 0);
 					standerPosY = GameState.bodyPosY + 32;
 					standerWidth = 128;
@@ -110,7 +110,7 @@ namespace Startron
 
 					break;
 
-				case 4:
+				case Constant.ENT_GAS_GIANT:
 					standerPosX = GameState.bodyPosX + 64;
 					standerPosY = GameState.bodyPosY + 32;
 					standerWidth = 128;
@@ -190,7 +190,7 @@ namespace Startron
 				if (!GameState.keyLock && !GameState.captainsLogOpen)
 				{
 					// Collect
-					if (entity.type == 2 || entity.type == 3 || entity.type == 1 || entity.type == 4)
+					if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET || entity.type == Constant.ENT_ROCKS || entity.type == Constant.ENT_GAS_GIANT)
 					{
 						if (GameState.inSystem != 0 || GameState.inEntity != 0)
 						{
@@ -204,7 +204,7 @@ namespace Startron
 								{
 									int perimStartX = 0;
 									int perimEndX = standerWidth;
-									if (entity.type == 2 || entity.type == 3)
+									if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET)
 									{
 										if (GameState.flipSide)
 										{
@@ -281,7 +281,7 @@ namespace Startron
 						}
 					}
 
-					if (entity.type == 7)
+					if (entity.type == Constant.ENT_STATION)
 					{
 						if (input.tKey || input.backSpaceKey || input.nKey)
 						{
@@ -297,7 +297,7 @@ namespace Startron
 					}
 
 					// Build
-					if (entity.type == 2 || entity.type == 3 || entity.type == 1 || entity.type == 4)
+					if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET || entity.type == Constant.ENT_ROCKS || entity.type == Constant.ENT_GAS_GIANT)
 					{
 						if (GameState.inSystem != 0 || GameState.inEntity != 0)
 						{
@@ -336,7 +336,7 @@ namespace Startron
 									// Test stander position
 									int perimStartX = 0;
 									int perimEndX = standerWidth;
-									if (entity.type == 2 || entity.type == 3)
+									if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET)
 									{
 										if (GameState.flipSide)
 										{
@@ -366,7 +366,7 @@ namespace Startron
 											{
 												canBuild = GameState.levelGround != 0;
 											}
-											else if (entity.type == 1 || entity.type == 4)
+											else if (entity.type == Constant.ENT_ROCKS || entity.type == Constant.ENT_GAS_GIANT)
 											{
 												if (TileUtil.RequiresGround(Constant.BUILD_MENU[GameState.buildChoice].tile))
 												{
@@ -432,7 +432,7 @@ namespace Startron
 											AttributeUtil.Add(GameState.collectibles, GameState.levelAir);
 											GameUtil.SetMessage(GameState.text.GetText("collectedCollectible") + GameState.text.GetTileName(GameState.levelAir));
 
-											if (entity.type != 3)
+											if (entity.type != Constant.ENT_PLANET)
 											{
 												entity.map[standerPosX, standerPosY + standerHeight] = 0;
 											}
@@ -463,7 +463,7 @@ namespace Startron
 											GameState.lastMessageResource = resourceType;
 											GameUtil.SetMessage(GameState.text.GetText("received") + GameState.text.GetResourceName(TileUtil.GetResourceFromTile(GameState.levelAir)) + " (x" + GameState.messageQuantity + ")");
 
-											if (entity.type != 3)
+											if (entity.type != Constant.ENT_PLANET)
 											{
 												entity.map[standerPosX, standerPosY + standerHeight] = 0;
 											}
@@ -481,14 +481,14 @@ namespace Startron
 					// Flip side
 					if (input.fKey)
 					{
-						if (entity.type == 2 || entity.type == 3)
+						if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET)
 						{
 							GameState.flipSide = !GameState.flipSide;
 						}
 					}
 					else if (input.gKey || input.spaceKey || input.iKey || input.kKey)
 					{
-						if (entity.type == 7 && GameState.levelGround == 104)
+						if (entity.type == Constant.ENT_STATION && GameState.levelGround == 104)
 						{
 							GameState.perspective = Constant.PERS_STATION;
 							GameState.room = Constant.ROOM_MAIN;
@@ -587,7 +587,7 @@ namespace Startron
 				if (GameState.cosmosTick == 0)
 				{
 					// Follow production rules
-					if (entity.type == 2 || entity.type == 3 || entity.type == 1 || entity.type == 4)
+					if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET || entity.type == Constant.ENT_ROCKS || entity.type == Constant.ENT_GAS_GIANT)
 					{
 						ProcessTiles();
 
@@ -606,7 +606,7 @@ namespace Startron
 					{
 						if (GameState.inSystem != 0 || GameState.inEntity != 0)
 						{
-							if (entity.type == 2 || entity.type == 3)
+							if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET)
 							{
 								int rp = random.Next(entity.width);
 								int rq = random.Next(standerHeight);
@@ -694,7 +694,7 @@ namespace Startron
 			}
 
 			// Clouds processing
-			if (entity.type == 3)
+			if (entity.type == Constant.ENT_PLANET)
 			{
 				if (GameState.cloudLimits == null)
 				{
@@ -846,7 +846,7 @@ namespace Startron
 		private static void ProcessMainTick(System system, Entity inEntity)
 		{
 			int pairOffset = inEntity.height / 2;
-			bool wirePortingAllowed = system.type != 9 && system.type != 8 && system.type != 10;
+			bool wirePortingAllowed = system.type != Constant.SYS_BLACK_HOLE && system.type != Constant.SYS_NEBULA && system.type != Constant.SYS_WORM_HOLE;
 
 			for (int x = 0; x < inEntity.width; x++)
 			{
@@ -1159,11 +1159,11 @@ namespace Startron
 							{
 								switch (inEntity.type)
 								{
-									case 2:
+									case Constant.ENT_MOON:
 										inEntity.tempMap[x, y - pairOffset] = 98;
 										break;
 
-									case 3:
+									case Constant.ENT_PLANET:
 										inEntity.tempMap[x, y - pairOffset] = 99;
 										break;
 

@@ -11,7 +11,7 @@ namespace Startron
 
 				if (GameState.location == Constant.LOC_BODY)
 				{
-					if (entity.type == 2 || entity.type == 3 || entity.type == 1)
+					if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET || entity.type == Constant.ENT_ROCKS)
 					{
 						int telepopperX = 0;
 						int telepopperY = 0;
@@ -19,7 +19,7 @@ namespace Startron
 
 						switch (entity.type)
 						{
-							case 1:
+							case Constant.ENT_ROCKS:
 							telepopperX = GameState.bodyPosX + 32;
 							telepopperY = GameState.bodyPosY + 16;
 
@@ -46,7 +46,7 @@ namespace Startron
 							}
 							break;
 
-							case 2:
+							case Constant.ENT_MOON:
 							telepopperX = GameState.bodyPosX + 64 + (GameState.flipSide ? 64 : 0);
 							telepopperY = GameState.bodyPosY + 16;
 
@@ -73,7 +73,7 @@ namespace Startron
 							}
 							break;
 
-							case 3:
+							case Constant.ENT_PLANET:
 							telepopperX = GameState.bodyPosX + 128 + (GameState.flipSide ? 128 : 0);
 							telepopperY = GameState.bodyPosY + 32;
 

@@ -9,7 +9,7 @@ namespace Startron
         public static void Process(Input input)
         {
             var system = GameState.systems[GameState.inSystem];
-            var outpost = (system.n <= -1 || system.s <= -1 || system.e <= -1 || system.w <= -1) &&  (system.type == 9 || system.type == 10);
+            var outpost = (system.n <= -1 || system.s <= -1 || system.e <= -1 || system.w <= -1) &&  (system.type == Constant.SYS_BLACK_HOLE || system.type == Constant.SYS_WORM_HOLE);
 
             if (GameState.keyLock == false)
             {

@@ -101,7 +101,7 @@ namespace Startron
 							GameUtil.SendTransmission((byte)8, GameState.inSystem, GameState.inEntity, GameState.text.GetText("pirate1") + entity.name + GameState.text.GetText("pirate2"));
 						}
 					}
-					else if (entity.type != 5)
+					else if (entity.type != Constant.ENT_MATERIAL)
 					{
 						// Clear black hole particles
 						ClearParticles();
@@ -336,7 +336,7 @@ namespace Startron
 				}
 
 				// System Particles
-				if (system.type == 9)
+				if (system.type == Constant.SYS_BLACK_HOLE)
 				{
 					int angle = random.Next(Constant.ROTATION);
 					EmitDustParticle((int)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * 30),
@@ -480,14 +480,14 @@ namespace Startron
 
 						int distance = (int)MathF.Sqrt(particle.x * particle.x + particle.y * particle.y);
 
-						if (system.type != 8)
+						if (system.type != Constant.SYS_NEBULA)
 						{
-							int force = (system.type == 9 ? 100 : 200) - distance;
+							int force = (system.type == Constant.SYS_BLACK_HOLE ? 100 : 200) - distance;
 
 							if (force > 0)
 							{
 								int angle = (int)ProgramUtil.ATanFull(particle.x, particle.y);
-								if (system.type == 9)
+								if (system.type == Constant.SYS_BLACK_HOLE)
 								{
 									particle.vx += (float)(Math.Sin(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.00001f);
 									particle.vy += (float)(Math.Cos(angle * Constant.DEGREES_TO_RADIANS) * force * force * 0.00001f);

@@ -46,7 +46,7 @@ namespace Startron
             {
                 var entity = GameState.systems[GameState.inSystem].entities[GameState.inEntity];
 
-                if (entity.type == 2 || entity.type == 3 || entity.type == 1)
+                if (entity.type == Constant.ENT_MOON || entity.type == Constant.ENT_PLANET || entity.type == Constant.ENT_ROCKS)
                 {
                     DrawUtil.DrawBox(6, 0, GameState.screenHeight - 7, 16, GameState.screenHeight);
 

@@ -42,7 +42,7 @@ namespace Startron
         private static void DrawMainHall()
         {
             var system = GameState.systems[GameState.inSystem];
-            var outpost = (system.n <= -1 || system.s <= -1 || system.e <= -1 || system.w <= -1) && (system.type == 9 || system.type == 10);
+            var outpost = (system.n <= -1 || system.s <= -1 || system.e <= -1 || system.w <= -1) && (system.type == Constant.SYS_BLACK_HOLE || system.type == Constant.SYS_WORM_HOLE);
 
             DrawUtil.DrawScene(Image.stationScene);
             DrawUtil.DrawBox(1, GameState.midScreenX - 20, GameState.midScreenY - 10, GameState.midScreenX + 20, GameState.midScreenY + 8);

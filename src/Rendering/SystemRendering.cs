@@ -66,7 +66,7 @@ namespace Startron {
 			if (system.entities.Length > 0) {
 				for (int i = 0; i < system.entities.Length; i++) {
 					Entity entity = system.entities[i];
-					if (entity != null && entity.type == 6 && entity.target != null) {
+					if (entity != null && entity.type == Constant.ENT_SHIP && entity.target != null) {
 						int posX1 = entity.x - GameState.systemPosX + GameState.midScreenX;
 						int posY1 = entity.y - GameState.systemPosY + GameState.midScreenY;
 						int posX2 = entity.target.x - GameState.systemPosX + GameState.midScreenX;
@@ -79,7 +79,7 @@ namespace Startron {
 		}
 
 		private static void DrawEntities(System system) {
-			bool generateSpheres = system.type != 9 && system.type != 8 && system.type != 10;
+			bool generateSpheres = system.type != Constant.SYS_BLACK_HOLE && system.type != Constant.SYS_NEBULA && system.type != Constant.SYS_WORM_HOLE;
 			if (system.entities.Length > 0) {
 				for (int i = 0; i < system.entities.Length; i++) {
 					Entity entity = system.entities[i];
@@ -102,7 +102,7 @@ namespace Startron {
 								Constant.ENTITY_CHARACTERS.TryGetValue(entity.type, out char entityCharacter);
 								DrawUtil.DrawCharacter(15, 0, entityCharacter, posX, posY);
 								break;
-							case 2:
+							case Constant.ENT_MOON:
 								if (GameState.GetLastTransmission() != null && GameState.GetLastTransmission().systemIndex == GameState.inSystem && GameState.GetLastTransmission().entityIndex == i) {
 									DrawUtil.DrawFilledCircle(1, posX, posY, 9);
 								}
@@ -114,7 +114,7 @@ namespace Startron {
 									DrawUtil.DrawFilledCircle(8, posX, posY, 7);
 								}
 								break;
-							case 3:
+							case Constant.ENT_PLANET:
 								if (GameState.GetLastTransmission() != null && GameState.GetLastTransmission().systemIndex == GameState.inSystem && GameState.GetLastTransmission().entityIndex == i) {
 									DrawUtil.DrawFilledCircle(1, posX, posY, 11);
 								}
@@ -139,7 +139,7 @@ namespace Startron {
 									DrawUtil.DrawFilledCircle(4, posX, posY, 9);
 								}
 								break;
-							case 4:
+							case Constant.ENT_GAS_GIANT:
 								if (GameState.GetLastTransmission() != null && GameState.GetLastTransmission().systemIndex == GameState.inSystem && GameState.GetLastTransmission().entityIndex == i) {
 									DrawUtil.DrawFilledCircle(1, posX, posY, 13);
 								}
@@ -198,19 +198,19 @@ namespace Startron {
 			}
 
 			switch (system.type) {
-				case 6:
+				case Constant.SYS_BINARY:
 					DrawUtil.DrawText(system.name + " " + GameState.text.GetText("binarySystem"), system.flag > 0 ? 1 : 0, 0);
 					break;
 				default:
 					DrawUtil.DrawText(system.name + " " + GameState.text.GetText("system"), system.flag > 0 ? 1 : 0, 0);
 					break;
-				case 8:
+				case Constant.SYS_NEBULA:
 					DrawUtil.DrawText(system.name + " " + GameState.text.GetText("nebula"), system.flag > 0 ? 1 : 0, 0);
 					break;
-				case 9:
+				case Constant.SYS_BLACK_HOLE:
 					DrawUtil.DrawText(system.name + " " + GameState.text.GetText("system"), system.flag > 0 ? 1 : 0, 0);
 					break;
-				case 10:
+				case Constant.SYS_WORM_HOLE:
 					DrawUtil.DrawText(system.name + " " + GameState.text.GetText("wormHole"), system.flag > 0 ? 1 : 0, 0);
 					break;
 			}
