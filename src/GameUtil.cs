@@ -10,12 +10,12 @@ namespace Startron {
             GameState.perspective = Constant.PERS_OVERVIEW;
             GameState.location = Constant.LOC_BODY;
             GameState.storyPoint = 0;
-            GameState.addons = new byte[4];
-            GameState.damages = new byte[4];
-            GameState.collectibles = new byte[16];
-            GameState.crew = new byte[12, 2];
+            GameState.addons = new byte[Constant.ADDONS_SIZE];
+            GameState.damages = new byte[Constant.DAMAGES_SIZE];
+            GameState.collectibles = new byte[Constant.COLLECTIBLES_SIZE];
+            GameState.crew = new byte[Constant.CREW_SIZE, 2];
             GameState.engineColour = 9;
-            GameState.inventory = new short[32, 4];
+            GameState.inventory = new short[Constant.INVENTORY_SIZE, 4];
             GameState.cosmosPosX = 0;
             GameState.cosmosPosY = 0;
             GameState.systemPosX = 0;
@@ -27,7 +27,7 @@ namespace Startron {
             GameState.chits = 1000;
             GameState.rockBlasterHighScore = 1337;
             GameState.cosmosClock = 0L;
-            GameState.captainsLog = new string[16];
+            GameState.captainsLog = new string[Constant.CAPTAINS_LOG_LINE_COUNT];
             GameState.transmissions = new List<Transmission>();
             GameState.flipSide = false;
             GameState.room = Constant.ROOM_MAIN;
@@ -35,23 +35,23 @@ namespace Startron {
             GameState.menuChoice = 0;
             GameState.conversation = null;
 
-            for (int h = 0; h < 16; h++) {
+            for (int h = 0; h < Constant.CAPTAINS_LOG_LINE_COUNT; h++) {
                 GameState.captainsLog[h] = "";
             }
 
-            InventoryUtil.Give(GameState.inventory, 141, 5);
-            InventoryUtil.Give(GameState.inventory, 135, 5);
-            InventoryUtil.Give(GameState.inventory, 134, 15);
-            InventoryUtil.Give(GameState.inventory, 132, 15);
-            InventoryUtil.Give(GameState.inventory, 139, 5);
-            InventoryUtil.Give(GameState.inventory, 97, 25);
-            AddCrew(1, 1);
-            AddCrew(2, 7);
+            InventoryUtil.Give(GameState.inventory, Constant.RES_SOFT_METAL, 5);
+            InventoryUtil.Give(GameState.inventory, Constant.RES_CONDUCTOR, 5);
+            InventoryUtil.Give(GameState.inventory, Constant.RES_METAL_PLATING, 15);
+            InventoryUtil.Give(GameState.inventory, Constant.RES_METAL, 15);
+            InventoryUtil.Give(GameState.inventory, Constant.RES_GLASS, 5);
+            InventoryUtil.Give(GameState.inventory, Constant.RES_LIFE_FORMS, 25);
+            AddCrew(Constant.CATTO, Constant.COMMANDER);
+            AddCrew(Constant.BEEBOOP, Constant.ENGINEER);
         }
 
         public static void AddCrew(byte species, byte type) {
             bool found = false;
-            for (byte i = 0; i < 12 && !found; i++) {
+            for (byte i = 0; i < Constant.CREW_SIZE && !found; i++) {
                 if (GameState.crew[i, 0] == 0 && GameState.crew[i, 1] == 0) {
                     GameState.crew[i, 0] = species;
                     GameState.crew[i, 1] = type;
@@ -78,61 +78,57 @@ namespace Startron {
         public static string GetCrewName(byte species, byte position) {
             string message = "";
             switch (position) {
-                case 1: message += GameState.text.GetText("commander"); break;
-                case 2: message += GameState.text.GetText("lieutenantCommander"); break;
-                case 3: message += GameState.text.GetText("lieutenant"); break;
-                case 4: message += GameState.text.GetText("crewman"); break;
-                case 5: message += GameState.text.GetText("ensign"); break;
-                case 10: message += GameState.text.GetText("pirateLord"); break;
-                case 11: message += GameState.text.GetText("pirate"); break;
-                case 12: message += GameState.text.GetText("unknown"); break;
+                case Constant.COMMANDER: message += GameState.text.GetText("commander"); break;
+                case Constant.LIEUTENANT_COMMANDER: message += GameState.text.GetText("lieutenantCommander"); break;
+                case Constant.LIEUTENANT: message += GameState.text.GetText("lieutenant"); break;
+                case Constant.CREWMAN: message += GameState.text.GetText("crewman"); break;
+                case Constant.ENSIGN: message += GameState.text.GetText("ensign"); break;
+                case Constant.PIRATE_LORD: message += GameState.text.GetText("pirateLord"); break;
+                case Constant.PIRATE: message += GameState.text.GetText("pirate"); break;
+                case Constant.UNKNOWN: message += GameState.text.GetText("unknown"); break;
             }
             switch (species) {
-                case 1: message += GameState.text.GetText("catto"); break;
-                case 2: message += GameState.text.GetText("beeboop"); break;
-                case 3: message += GameState.text.GetText("vectron"); break;
-                case 4: message += GameState.text.GetText("lintorian"); break;
-                case 5: message += GameState.text.GetText("grogA"); break;
-                case 6: message += GameState.text.GetText("grogB"); break;
+                case Constant.CATTO: message += GameState.text.GetText("catto"); break;
+                case Constant.BEEBOOP: message += GameState.text.GetText("beeboop"); break;
+                case Constant.VECTRON: message += GameState.text.GetText("vectron"); break;
+                case Constant.LINTORIAN: message += GameState.text.GetText("lintorian"); break;
+                case Constant.GROG_A: message += GameState.text.GetText("grogA"); break;
+                case Constant.GROG_B: message += GameState.text.GetText("grogB"); break;
             }
             switch (position) {
-                case 6: message += GameState.text.GetText("passenger"); break;
-                case 7: message += GameState.text.GetText("engineer"); break;
-                case 8: message += GameState.text.GetText("doctor"); break;
-                case 9: message += GameState.text.GetText("waster"); break;
+                case Constant.PASSENGER: message += GameState.text.GetText("passenger"); break;
+                case Constant.ENGINEER: message += GameState.text.GetText("engineer"); break;
+                case Constant.DOCTOR: message += GameState.text.GetText("doctor"); break;
+                case Constant.WASTER: message += GameState.text.GetText("waster"); break;
             }
             return message;
         }
 
         public static void CheckForDamage() {
-            if (GameState.cosmosClock > 0L && GameState.cosmosClock % 5000L == 0L) {
+            if (GameState.cosmosClock > 0L && GameState.cosmosClock % Constant.DAMAGE_FREQUENCY == 0L) {
                 switch (1 + random.Next(4)) {
-                    case 1:
-                        if (!AttributeUtil.Contains(GameState.damages, 1)) {
-                            AttributeUtil.Add(GameState.damages, 1);
+                    case Constant.DAMAGE_COSMOS_DRIVE:
+                        if (!AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_COSMOS_DRIVE)) {
+                            AttributeUtil.Add(GameState.damages, Constant.DAMAGE_COSMOS_DRIVE);
                             SetWarning(GameState.text.GetText("damagedCosmosDrive"));
-                            break;
                         }
                         break;
-                    case 2:
-                        if (!AttributeUtil.Contains(GameState.damages, 2)) {
-                            AttributeUtil.Add(GameState.damages, 2);
+                    case Constant.DAMAGE_SYSTEM_DRIVE:
+                        if (!AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_SYSTEM_DRIVE)) {
+                            AttributeUtil.Add(GameState.damages, Constant.DAMAGE_SYSTEM_DRIVE);
                             SetWarning(GameState.text.GetText("damagedSystemDrive"));
-                            break;
                         }
                         break;
-                    case 3:
-                        if (!AttributeUtil.Contains(GameState.damages, 3)) {
-                            AttributeUtil.Add(GameState.damages, 3);
+                    case Constant.DAMAGE_COMMUNICATIONS:
+                        if (!AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_COMMUNICATIONS)) {
+                            AttributeUtil.Add(GameState.damages, Constant.DAMAGE_COMMUNICATIONS);
                             SetWarning(GameState.text.GetText("damagedCommunications"));
-                            break;
                         }
                         break;
-                    case 4:
-                        if (!AttributeUtil.Contains(GameState.damages, 4)) {
-                            AttributeUtil.Add(GameState.damages, 4);
+                    case Constant.DAMAGE_TELEPOPPER:
+                        if (!AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_TELEPOPPER)) {
+                            AttributeUtil.Add(GameState.damages, Constant.DAMAGE_TELEPOPPER);
                             SetWarning(GameState.text.GetText("damagedTelepopper"));
-                            break;
                         }
                         break;
                 }

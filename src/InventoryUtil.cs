@@ -7,32 +7,32 @@ namespace Startron {
 
         public static void Give(short[,] inventory, byte resource, short amount) {
             bool found = false;
-            for (int i = 0; i < 32 && !found; i++) {
-                if (inventory[i, 0] == resource) {
-                    if (inventory[i, 1] < 32767 - amount) {
-                        inventory[i, 1] += amount;
+            for (int i = 0; i < Constant.INVENTORY_SIZE && !found; i++) {
+                if (inventory[i, Constant.RESOURCE_TYPE] == resource) {
+                    if (inventory[i, Constant.RESOURCE_QUANTITY] < 32767 - amount) {
+                        inventory[i, Constant.RESOURCE_QUANTITY] += amount;
                     }
                     else {
-                        inventory[i, 1] = 32766;
+                        inventory[i, Constant.RESOURCE_QUANTITY] = 32766;
                     }
                     found = true;
                 }
             }
             if (!found) {
-                bool none = false;
-                for (int i = 0; i < 32 && !none; i++) {
-                    if (inventory[i, 0] == 0) {
-                        inventory[i, 0] = resource;
-                        if (inventory[i, 1] < 32767 - amount) {
-                            inventory[i, 1] += amount;
+                bool added = false;
+                for (int i = 0; i < Constant.INVENTORY_SIZE && !added; i++) {
+                    if (inventory[i, Constant.RESOURCE_TYPE] == 0) {
+                        inventory[i, Constant.RESOURCE_TYPE] = resource;
+                        if (inventory[i, Constant.RESOURCE_QUANTITY] < 32767 - amount) {
+                            inventory[i, Constant.RESOURCE_QUANTITY] += amount;
                         }
                         else {
-                            inventory[i, 1] = 32766;
+                            inventory[i, Constant.RESOURCE_QUANTITY] = 32766;
                         }
-                        none = true;
+                        added = true;
                     }
                 }
-                if (!none) {
+                if (!added) {
                     GameUtil.SetWarning(GameState.text.GetText("fullInventory"));
                 }
             }
@@ -47,11 +47,11 @@ namespace Startron {
         }
 
         public static void Take(short[,] inventory, byte resource, byte amount) {
-            for (int i = 0; i < 32; i++) {
-                if (inventory[i, 0] == resource && inventory[i, 1] >= amount) {
-                    inventory[i, 1] -= amount;
-                    if (inventory[i, 1] == 0) {
-                        inventory[i, 0] = 0;
+            for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
+                if (inventory[i, Constant.RESOURCE_TYPE] == resource && inventory[i, Constant.RESOURCE_QUANTITY] >= amount) {
+                    inventory[i, Constant.RESOURCE_QUANTITY] -= amount;
+                    if (inventory[i, Constant.RESOURCE_QUANTITY] == 0) {
+                        inventory[i, Constant.RESOURCE_TYPE] = 0;
                         inventory[i, 2] = 0;
                         inventory[i, 3] = 0;
                     }
@@ -61,17 +61,17 @@ namespace Startron {
         }
 
         public static int GetAmount(short[,] inventory, byte resource) {
-            for (int i = 0; i < 32; i++) {
-                if (inventory[i, 0] == resource) {
-                    return inventory[i, 1];
+            for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
+                if (inventory[i, Constant.RESOURCE_TYPE] == resource) {
+                    return inventory[i, Constant.RESOURCE_QUANTITY];
                 }
             }
             return 0;
         }
 
         public static void IncreaseRate(short[,] inventory, byte resource) {
-            for (int i = 0; i < 32; i++) {
-                if (inventory[i, 0] == resource) {
+            for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
+                if (inventory[i, Constant.RESOURCE_TYPE] == resource) {
                     inventory[i, 2]++;
                     break;
                 }
@@ -79,27 +79,27 @@ namespace Startron {
         }
 
         public static void ResetRates(short[,] inventory) {
-            for (int i = 0; i < 32; i++) {
+            for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
                 inventory[i, 2] = 0;
             }
         }
 
         public static void AffirmRates(short[,] inventory) {
-            for (int i = 0; i < 32; i++) {
+            for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
                 inventory[i, 3] = inventory[i, 2];
             }
         }
 
         public static void ApplyRates(Entity entity, float multiplier) {
             short[,] inventory = entity.inventory;
-            for (int j = 0; j < 32; j++) {
-                if (inventory[j, 0] != 0 && inventory[j, 3] > 0) {
+            for (int j = 0; j < Constant.INVENTORY_SIZE; j++) {
+                if (inventory[j, Constant.RESOURCE_TYPE] != 0 && inventory[j, 3] > 0) {
                     short amount = (short) (inventory[j, 3] * multiplier);
-                    if (inventory[j, 1] < 32767 - amount) {
-                        inventory[j, 1] += amount;
+                    if (inventory[j, Constant.RESOURCE_QUANTITY] < 32767 - amount) {
+                        inventory[j, Constant.RESOURCE_QUANTITY] += amount;
                     }
                     else {
-                        inventory[j, 1] = 32766;
+                        inventory[j, Constant.RESOURCE_QUANTITY] = 32766;
                     }
                     entity.ModifyRating(Constant.RATING_PRODUCTION, amount);
                 }
