@@ -26,9 +26,9 @@ namespace Startron
 
             if (ProgramUtil.isWindows)
             {
-                musicIntro = new WindowsMediaPlayerClass {URL = "res/music/intro.mp3"};
+                musicIntro = new WindowsMediaPlayerClass {URL = Constant.RESOURCE_PATH + Constant.MUSIC_INTRO_NAME + Constant.FILE_EXTENSION_MUSIC};
                 musicIntro.controls.stop();
-                musicGame = new WindowsMediaPlayerClass {URL = "res/music/game.mp3"};
+                musicGame = new WindowsMediaPlayerClass {URL = Constant.RESOURCE_PATH + Constant.MUSIC_GAME_NAME + Constant.FILE_EXTENSION_MUSIC};
                 musicGame.controls.stop();
             }
 
@@ -279,7 +279,7 @@ namespace Startron
             StoryProcessing.Process();
 
             long time = ProgramUtil.GetMillis();
-            if (time >= lastMessageUpdate + 100)
+            if (time >= lastMessageUpdate + Constant.MESSAGE_TICK)
             {
                 if (GameState.messageTick > 0)
                 {
@@ -295,14 +295,14 @@ namespace Startron
                 lastMessageUpdate = time;
             }
 
-            if (time >= lastFlashTime + 200)
+            if (time >= lastFlashTime + Constant.FLASH_TICK)
             {
                 GameState.flash = !GameState.flash;
                 lastFlashTime = time;
             }
 
             // autosave (if enabled)
-            if (GameState.autosaveInterval > 10000)
+            if (GameState.autosaveInterval > Constant.MINIMUM_AUTOSAVE_TICK)
             {
                 if (time >= lastAutosaveUpdate + GameState.autosaveInterval)
                 {

@@ -155,13 +155,13 @@ namespace Startron {
         public static void SetMessage(string message) {
             GameState.message = message;
             GameState.warning = null;
-            GameState.messageTick = 40;
+            GameState.messageTick = Constant.MESSAGE_TICKS;
         }
 
         public static void SetWarning(string warning) {
             GameState.message = null;
             GameState.warning = warning;
-            GameState.messageTick = 40;
+            GameState.messageTick = Constant.MESSAGE_TICKS;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Startron {
             GameState.cosmosName = "abnab_cluster";
             GameState.buildUnlimited = false;
             GameState.refreshLinuxTerminalOnDraw = true;
-            GameState.autosaveInterval = 600000;
+            GameState.autosaveInterval = Constant.DEFAULT_AUTOSAVE_TICK;
         }
 
         public static void SwitchLanguage(string language) {
