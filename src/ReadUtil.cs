@@ -6,7 +6,7 @@ namespace Startron {
     internal class ReadUtil {
         public static void LoadConfig() {
             try {
-                foreach (string line in File.ReadAllLines("startron.cfg")) {
+                foreach (string line in File.ReadAllLines(Constant.CONFIG_FILE_NAME + Constant.FILE_EXTENSION_CONFIG)) {
                     string[] split = line.Split(':');
                     if (split.Length == 2) {
                         switch (split[0].Trim()) {
@@ -40,7 +40,7 @@ namespace Startron {
                 GameState.cosmosExists = false;
             }
             else {
-                GameState.cosmosExists = File.Exists(cosmosName + ".cms");
+                GameState.cosmosExists = File.Exists(cosmosName + Constant.FILE_EXTENSION_COSMOS);
             }
         }
 
@@ -48,7 +48,7 @@ namespace Startron {
             string version = "n/a";
             GameUtil.ResetPlayer();
             try {
-                string[] data = File.ReadAllLines(cosmosName + ".cms");
+                string[] data = File.ReadAllLines(cosmosName + Constant.FILE_EXTENSION_COSMOS);
 
                 GameState.systemCount = -1;
                 int entityIndex = -1;
@@ -211,7 +211,7 @@ namespace Startron {
 
         public static string[] LoadScene(string sceneName) {
             try {
-                return File.ReadAllLines("res/" + sceneName + ".sce");
+                return File.ReadAllLines(Constant.RESOURCE_PATH + sceneName + Constant.FILE_EXTENSION_SCENE);
             }
             catch (Exception e) {
                 return null;
@@ -221,7 +221,7 @@ namespace Startron {
         public static short[,] LoadImage(string imageName) {
             try {
                 short[,] image = null;
-                string[] data = File.ReadAllLines("res/" + imageName + ".img");
+                string[] data = File.ReadAllLines(Constant.RESOURCE_PATH + imageName + Constant.FILE_EXTENSION_IMAGE);
                 int row = 0;
                 foreach (string line in data) {
                     string[] arr = line.Split(',');

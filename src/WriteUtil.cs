@@ -29,7 +29,7 @@ namespace Startron
 		private static void SaveCosmos(System[] systems, string name)
 		{
 			GameState.cosmosExists = false;
-			using (StreamWriter sw = new StreamWriter(name + ".cms"))
+			using (StreamWriter sw = new StreamWriter(name + Constant.FILE_EXTENSION_COSMOS))
 			{
 				sw.WriteLine("version:v0.60");
 				if(GameState.newLanguage != null && !GameState.newLanguage.Equals(GameState.language))

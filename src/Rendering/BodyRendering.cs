@@ -107,7 +107,7 @@ namespace Startron
                     offsetY = 8;
                     break;
                 default:
-                    DrawText(text.GetText("invalid"), (int)midScreenX, (int)midScreenY);
+                    DrawText(text.GetText("invalid"), midScreenX, midScreenY);
                     break;
             }
 
@@ -297,7 +297,7 @@ namespace Startron
                     }
                     break;
                 default:
-                    DrawText(text.GetText("invalid"), (int)midScreenX, (int)midScreenY);
+                    DrawText(text.GetText("invalid"), midScreenX, midScreenY);
                     return;
             }
         }
@@ -340,11 +340,11 @@ namespace Startron
 
         private static void DrawEntities()
         {
-            DrawCharacter((short)15, GetArrow4(shipDirection), (int)midScreenX, (int)midScreenY);
-            DrawCharacter((short)15, '├', 0, (int)midScreenY);
-            DrawCharacter((short)15, '┤', screenWidth - 1, (int)midScreenY);
-            DrawCharacter((short)15, '┬', (int)midScreenX, 0);
-            DrawCharacter((short)15, '┴', (int)midScreenX, screenHeight - 1);
+            DrawCharacter(15, GetArrow4(shipDirection), midScreenX, midScreenY);
+            DrawCharacter(15, '├', 0, midScreenY);
+            DrawCharacter(15, '┤', screenWidth - 1, midScreenY);
+            DrawCharacter(15, '┬', midScreenX, 0);
+            DrawCharacter(15, '┴', midScreenX, screenHeight - 1);
         }
 
         private static void DrawUi(Entity entity)
@@ -425,8 +425,8 @@ namespace Startron
         private static void DrawBuildMenu()
         {
             DrawBox(6, screenWidth - 24, 1, screenWidth, 6 + BUILD_MENU.Length);
-            DrawCharacter((short)4, '→', screenWidth - 23, 3 + buildChoice);
-            DrawCharacter((short)4, '←', screenWidth - 3, 3 + buildChoice);
+            DrawCharacter(4, '→', screenWidth - 23, 3 + buildChoice);
+            DrawCharacter(4, '←', screenWidth - 3, 3 + buildChoice);
             DrawText(text.GetText("buildMenu"), screenWidth - 23, 2, 'u');
 
             int i = 0;

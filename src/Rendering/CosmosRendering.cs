@@ -76,7 +76,7 @@ namespace Startron
                     else
                     {
                         selected = false;
-                        DrawLine(10, (int)midScreenX, (int)midScreenY, sx, sy);
+                        DrawLine(10, midScreenX, midScreenY, sx, sy);
                     }
                 }
 
@@ -84,25 +84,25 @@ namespace Startron
                 {
                     if(i == systems[inSystem].n)
                     {
-                        DrawLine(1, (int)midScreenX, (int)midScreenY, sx, sy, 0);
+                        DrawLine(1, midScreenX, midScreenY, sx, sy, 0);
                         DrawCharacter(10, '↑', sx + 1, sy + 1);
                     }
 
                     if(i == systems[inSystem].s)
                     {
-                        DrawLine(1, (int)midScreenX, (int)midScreenY, sx, sy, 2);
+                        DrawLine(1, midScreenX, midScreenY, sx, sy, 2);
                         DrawCharacter(10, '↓', sx + 1, sy + 1);
                     }
 
                     if(i == systems[inSystem].e)
                     {
-                        DrawLine(1, (int)midScreenX, (int)midScreenY, sx, sy, 1);
+                        DrawLine(1, midScreenX, midScreenY, sx, sy, 1);
                         DrawCharacter(10, '→', sx + 1, sy + 1);
                     }
 
                     if(i == systems[inSystem].w)
                     {
-                        DrawLine(1, (int)midScreenX, (int)midScreenY, sx, sy, 3);
+                        DrawLine(1, midScreenX, midScreenY, sx, sy, 3);
                         DrawCharacter(10, '←', sx + 1, sy + 1);
                     }
                 }
@@ -110,9 +110,9 @@ namespace Startron
                 SYSTEM_CHARACTERS.TryGetValue(system.type, out var val);
 
                 if(GetLastTransmission() != null && GetLastTransmission().systemIndex == i)
-                    DrawCharacter((short)15, (short)1, val, sx, sy);
+                    DrawCharacter(15, 1, val, sx, sy);
                 else
-                    DrawCharacter((short)15, (short)0, val, sx, sy);
+                    DrawCharacter(15, 0, val, sx, sy);
             }
 
             if(selected)
@@ -138,25 +138,25 @@ namespace Startron
                     case 0:
                         break;
                     case 1:
-                        DrawCharacter((short)1, (short)0, '♦', sx, sy - 1);
+                        DrawCharacter(1, 0, '♦', sx, sy - 1);
                         break;
                     case 2:
-                        DrawCharacter((short)2, (short)0, '♦', sx, sy - 1);
+                        DrawCharacter(2, 0, '♦', sx, sy - 1);
                         break;
                     case 3:
-                        DrawCharacter((short)4, (short)0, '♦', sx, sy - 1);
+                        DrawCharacter(4, 0, '♦', sx, sy - 1);
                         break;
                     case 4:
-                        DrawCharacter((short)3, (short)0, '♦', sx, sy - 1);
+                        DrawCharacter(3, 0, '♦', sx, sy - 1);
                         break;
                     case 5:
-                        DrawCharacter((short)5, (short)0, '♦', sx, sy - 1);
+                        DrawCharacter(5, 0, '♦', sx, sy - 1);
                         break;
                     case 6:
-                        DrawCharacter((short)6, (short)0, '♦', sx, sy - 1);
+                        DrawCharacter(6, 0, '♦', sx, sy - 1);
                         break;
                     case 7:
-                        DrawCharacter((short)15, (short)0, '♦', sx, sy - 1);
+                        DrawCharacter(15, 0, '♦', sx, sy - 1);
                         break;
                 }
             }
@@ -236,7 +236,7 @@ namespace Startron
 
         private static void DrawEntities()
         {
-            DrawCharacter((short)15, GetArrow4(shipDirection), (int)midScreenX, (int)midScreenY);
+            DrawCharacter(15, GetArrow4(shipDirection), midScreenX, midScreenY);
         }
 
         private static void DrawUi()

@@ -288,13 +288,13 @@ namespace Startron.RockBlaster
 			if(RockBlasterGameState.alive)
 			{
 				// ship
-				DrawUtil.DrawCharacter((short)15, DrawUtil.GetArrow4(RockBlasterGameState.shipDirection), midAreaLeft + RockBlasterGameState.shipX, midAreaTop + RockBlasterGameState.shipY);
+				DrawUtil.DrawCharacter(15, DrawUtil.GetArrow4(RockBlasterGameState.shipDirection), midAreaLeft + RockBlasterGameState.shipX, midAreaTop + RockBlasterGameState.shipY);
 				// bullets
 				foreach(Bullet bullet in RockBlasterGameState.bullets)
 				{
 					if(bullet != null && bullet.ticks > 0)
 					{
-						DrawUtil.DrawCharacter((short)15, '∙', midAreaLeft + bullet.x, midAreaTop + bullet.y);
+						DrawUtil.DrawCharacter(15, '∙', midAreaLeft + bullet.x, midAreaTop + bullet.y);
 					}
 				}
 				// rocks
