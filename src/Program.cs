@@ -37,22 +37,22 @@ namespace Startron {
     }
     private static void SetupWindows() {
       try {
-        WindowsConsole.SetupConsole(GameState.text.GetText("title"), (short)120, GameState.squished ? (short)50 : (short)60, 400, 40);
-        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+        WindowsConsole.SetupConsole(GameState.text.GetText("title"), Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX, Constant.SCREEN_X, Constant.SCREEN_Y);
+        game = new Game(Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX);
       } catch (Exception) {
         GameState.squished = true;
-        WindowsConsole.SetupConsole(GameState.text.GetText("title"), (short)120, GameState.squished ? (short)50 : (short)60, 400, 40);
-        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+        WindowsConsole.SetupConsole(GameState.text.GetText("title"), Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX, Constant.SCREEN_X, Constant.SCREEN_Y);
+        game = new Game(Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX);
       }
     }
     private static void SetupLinux() {
       try {
-        LinuxConsole.SetupConsole((short)120, GameState.squished ? (short)50 : (short)60);
-        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+        LinuxConsole.SetupConsole(Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX);
+        game = new Game(Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX);
       } catch (Exception) {
         GameState.squished = true;
-        LinuxConsole.SetupConsole((short)120, GameState.squished ? (short)50 : (short)60);
-        game = new Game((short)120, GameState.squished ? (short)50 : (short)60);
+        LinuxConsole.SetupConsole(Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX);
+        game = new Game(Constant.SCREEN_WIDTH, GameState.squished ? Constant.SCREEN_HEIGHT_MIN : Constant.SCREEN_HEIGHT_MAX);
       }
     }
   }

@@ -29,7 +29,7 @@ namespace Startron {
                 WriteUtil.saveThread = WriteUtil.GetNewSaveThread();
                 WriteUtil.saveThread.Start();
             }
-                else if (WriteUtil.saveThread.Status == TaskStatus.Created) {
+            else if (WriteUtil.saveThread.Status == TaskStatus.Created) {
                 WriteUtil.saveThread.Start();
             }
         }

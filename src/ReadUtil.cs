@@ -31,7 +31,7 @@ namespace Startron {
                         }
                     }
                 }
-            } catch (Exception e) {
+            } catch (Exception) {
             }
         }
 
@@ -204,7 +204,7 @@ namespace Startron {
                 }
                 return true;
             }
-            catch (Exception e) {
+            catch (Exception) {
                 return false;
             }
         }
@@ -213,7 +213,7 @@ namespace Startron {
             try {
                 return File.ReadAllLines(Constant.RESOURCE_PATH + sceneName + Constant.FILE_EXTENSION_SCENE);
             }
-            catch (Exception e) {
+            catch (Exception) {
                 return null;
             }
         }
@@ -235,7 +235,7 @@ namespace Startron {
                 }
                 return image;
             }
-            catch (Exception e) {
+            catch (Exception) {
                 return null;
             }
         }
