@@ -31,7 +31,7 @@ namespace Startron
 			GameState.cosmosExists = false;
 			using (StreamWriter sw = new StreamWriter(name + Constant.FILE_EXTENSION_COSMOS))
 			{
-				sw.WriteLine("version:v0.60");
+				sw.WriteLine("version:" + Constant.VERSION);
 				if(GameState.newLanguage != null && !GameState.newLanguage.Equals(GameState.language))
 				{
 					sw.WriteLine("language:" + GameState.newLanguage);
@@ -57,26 +57,26 @@ namespace Startron
 				sw.WriteLine("engineColour:" + GameState.engineColour.ToString());
 				foreach(Transmission transmission in GameState.transmissions)
 					sw.WriteLine("transmission:" + transmission.ToString());
-				for(int i = 0; i < 16; i++)
+				for(int i = 0; i < Constant.CAPTAINS_LOG_LINE_COUNT; i++)
 					sw.WriteLine("captainsLog:" + GameState.captainsLog[i]);
 				sw.Write("inventory:");
-				for(int i = 0; i < 32; i++)
+				for(int i = 0; i < Constant.INVENTORY_SIZE; i++)
 					sw.Write(GameState.inventory[i, 0].ToString() + "," + GameState.inventory[i, 1].ToString() + ";");
 				sw.Write("\n");
 				sw.Write("crew:");
-				for(int i = 0; i < 12; i++)
+				for(int i = 0; i < Constant.CREW_SIZE; i++)
 					sw.Write(GameState.crew[i, 0].ToString() + "," + GameState.crew[i, 1].ToString() + ";");
 				sw.Write("\n");
 				sw.Write("addons:");
-				for(int i = 0; i < 4; i++)
+				for(int i = 0; i < Constant.ADDONS_SIZE; i++)
 					sw.Write(GameState.addons[i].ToString() + ";");
 				sw.Write("\n");
 				sw.Write("damages:");
-				for(int i = 0; i < 4; i++)
+				for(int i = 0; i < Constant.DAMAGES_SIZE; i++)
 					sw.Write(GameState.damages[i].ToString() + ";");
 				sw.Write("\n");
 				sw.Write("collectibles:");
-				for(int i = 0; i < 16; i++)
+				for(int i = 0; i < Constant.COLLECTIBLES_SIZE; i++)
 					sw.Write(GameState.collectibles[i].ToString() + ";");
 				sw.Write("\n");
 
