@@ -282,7 +282,7 @@ namespace Startron
 
         // CTP (Planet)
         system.entities[0] = new Entity("Cattus Prime",
-          3,
+          Constant.ENT_PLANET,
           (byte) CosmosGenerator.random.Next(4), 80, 0);
         system.entities[0].ratingScience    = 100;
         system.entities[0].ratingTourism    = 50;
@@ -292,7 +292,7 @@ namespace Startron
 
         // SD1 (Station)
         system.entities[1] = new Entity("Space Dock 1",
-          7, 0, 200, 1);
+          Constant.ENT_STATION, 0, 200, 1);
         CosmosGenerator.GenerateStationMap(system.entities[1]);
       }
 
@@ -309,19 +309,19 @@ namespace Startron
             distance = CosmosGenerator.random.Next(40, 120);
             break;
 
-          case 5: // material
+          case Constant.ENT_MATERIAL: // material
             name = CosmosGenerator.GenerateMaterialName();
             distance = CosmosGenerator.random.Next(40, 200);
             break;
 
-          case 2: // minor body
+          case Constant.ENT_MOON: // minor body
             mb++;
             name = system.name + " " + GameState.text.GetText("minor") + " " +
               mb.ToString();
             distance = CosmosGenerator.random.Next(30, 160);
             break;
 
-          case 3: // planet
+          case Constant.ENT_PLANET: // planet
             pn++;
 
             withCivilisation = CosmosGenerator.random.Next(10) == 0;
@@ -333,19 +333,19 @@ namespace Startron
             sub      = (byte) CosmosGenerator.random.Next(4);
             break;
 
-          case 4: // gas giant
+          case Constant.ENT_GAS_GIANT: // gas giant
             pn++;
 
             name = system.name + " " + pn.ToString();
             distance = CosmosGenerator.random.Next(40, 180);
             break;
 
-          case 6: // vessel
+          case Constant.ENT_SHIP: // vessel
             name = CosmosGenerator.GenerateVesselName();
             distance = CosmosGenerator.random.Next(40, 200);
             break;
 
-          case 7: // station
+          case Constant.ENT_STATION: // station
             name = CosmosGenerator.GenerateStationName(system);
             distance = CosmosGenerator.random.Next(80, 220);
             break;
@@ -397,32 +397,32 @@ namespace Startron
     static int GetEntityNumberForSystem(byte type)
     {
       switch (type) {
-        case 1 :
-        case 2 :
-        case 3 :
-        case 4 :
-          return CosmosGenerator.random.Next(4, 12);
+        case Constant.SYS_RED_SUN :
+        case Constant.SYS_YELLOW_SUN :
+        case Constant.SYS_BLUE_SUN :
+        case Constant.SYS_WHITE_SUN :
+          return CosmosGenerator.random.Next(Constant.MIN_SUN_ENTITIES, Constant.MAX_SUN_ENTITIES);
 
-        case 5 :
-          return CosmosGenerator.random.Next(2, 8);
+        case Constant.SYS_BROWN_SUN :
+          return CosmosGenerator.random.Next(Constant.MIN_BROWN_SUN_ENTITIES, Constant.MAX_BROWN_SUN_ENTITIES);
 
-        case 6 :
-          return CosmosGenerator.random.Next(2, 12);
+        case Constant.SYS_BINARY :
+          return CosmosGenerator.random.Next(Constant.MIN_BINARY_ENTITIES, Constant.MAX_BINARY_ENTITIES);
 
-        case 7 :
-          return CosmosGenerator.random.Next(0, 8);
+        case Constant.SYS_NEUTRON :
+          return CosmosGenerator.random.Next(Constant.MIN_NEUTRON_ENTITIES, Constant.MAX_NEUTRON_ENTITIES);
 
-        case 8 :
-          return CosmosGenerator.random.Next(0, 8);
+        case Constant.SYS_NEBULA :
+          return CosmosGenerator.random.Next(Constant.MIN_NEBULA_ENTITIES, Constant.MAX_NEBULA_ENTITIES);
 
-        case 9 :
-          return CosmosGenerator.random.Next(0, 8);
+        case Constant.SYS_BLACK_HOLE :
+          return CosmosGenerator.random.Next(Constant.MIN_BLACK_HOLE_ENTITIES, Constant.MAX_BLACK_HOLE_ENTITIES);
 
-        case 10 :
-          return CosmosGenerator.random.Next(0, 2);
+        case Constant.SYS_WORM_HOLE :
+          return CosmosGenerator.random.Next(Constant.MIN_WORM_HOLE_ENTITIES, Constant.MAX_WORM_HOLE_ENTITIES);
 
         default :
-          return CosmosGenerator.random.Next(4, 12);
+          return CosmosGenerator.random.Next(Constant.MIN_SUN_ENTITIES, Constant.MAX_SUN_ENTITIES);
       }
     }
 
@@ -431,80 +431,80 @@ namespace Startron
       int chance = CosmosGenerator.random.Next(100);
       byte entity;
 
-      if (chance < 20) {
-        entity = 1;
+      if (chance < Constant.RANDOM_ENTITY_ROCKS) {
+        entity = Constant.ENT_ROCKS;
       }
-      else if (chance < 40) {
-        entity = 5;
+      else if (chance < Constant.RANDOM_ENTITY_MATERIAL) {
+        entity = Constant.ENT_MATERIAL;
       }
-      else if (chance < 60) {
-        entity = 2;
+      else if (chance < Constant.RANDOM_ENTITY_MOON) {
+        entity = Constant.ENT_MOON;
       }
-      else if (chance < 80) {
-        entity = 3;
+      else if (chance < Constant.RANDOM_ENTITY_PLANET) {
+        entity = Constant.ENT_PLANET;
       }
-      else if (chance < 90) {
-        entity = 4;
+      else if (chance < Constant.RANDOM_ENTITY_GAS_GIANT) {
+        entity = Constant.ENT_GAS_GIANT;
       }
-      else if (chance < 96) {
-        entity = 6;
+      else if (chance < Constant.RANDOM_ENTITY_SHIP) {
+        entity = Constant.ENT_SHIP;
       }
       else {
-        entity = 7;
+        entity = Constant.ENT_STATION;
       }
 
       switch (type) {
-        case 5 :
+        case Constant.SYS_BROWN_SUN :
           if (
-            entity == 1 ||
-            entity == 3 ||
-            entity == 4
+            entity == Constant.ENT_ROCKS ||
+            entity == Constant.ENT_PLANET ||
+            entity == Constant.ENT_GAS_GIANT
           ) {
             return CosmosGenerator.GetEntityForSystem(type);
           }
           return entity;
 
-        case 6 :
+        case Constant.SYS_BINARY :
           if (
-            entity == 1 ||
-            entity == 4 ||
-            entity == 5
+            entity == Constant.ENT_ROCKS ||
+            entity == Constant.ENT_GAS_GIANT ||
+            entity == Constant.ENT_MATERIAL
           ) {
             return CosmosGenerator.GetEntityForSystem(type);
           }
           return entity;
 
-        case 9 :
+        case Constant.SYS_BLACK_HOLE :
           if (
-            entity == 3 ||
-            entity == 4
+            entity == Constant.ENT_PLANET ||
+            entity == Constant.ENT_GAS_GIANT
           ) {
             return CosmosGenerator.GetEntityForSystem(type);
           }
           return entity;
 
-        case 10 :
+        case Constant.SYS_WORM_HOLE :
           if (
-            entity == 6 ||
-            entity == 7
+            entity == Constant.ENT_SHIP ||
+            entity == Constant.ENT_STATION
           ) {
             return entity;
           }
           return CosmosGenerator.GetEntityForSystem(type);
 
-        case 8 :
+        case Constant.SYS_NEBULA :
           if (
-            entity == 2 ||
-            entity == 3
+            entity == Constant.ENT_MOON ||
+            entity == Constant.ENT_PLANET
           ) {
             return CosmosGenerator.GetEntityForSystem(type);
           }
           return entity;
 
-        case 7 :
+        case Constant.SYS_NEUTRON :
           if (
-            entity == 1 ||
-            entity == 5
+            entity == Constant.ENT_ROCKS ||
+            entity == Constant.ENT_MATERIAL
           ) {
             return entity;
           }
