@@ -217,7 +217,7 @@ namespace Startron
 									{
 										if (entity.map[standerPosX, standerPosY] == 205)
 										{
-											GameUtil.SendTransmission(0, GameState.inSystem, GameState.inEntity, GameState.text.GetText("primeDirective"));
+											GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.inSystem, GameState.inEntity, GameState.text.GetText("primeDirective"));
 											GameState.chits -= Constant.PRIME_DIRECTIVE_FINE;
 											entity.ModifyRating(Constant.RATING_SCIENCE, Constant.RATING_DESTROY);
 
@@ -291,7 +291,7 @@ namespace Startron
 							}
 							else
 							{
-								GameUtil.SendTransmission(5, GameState.inSystem, GameState.inEntity, GameState.text.GetText("spaceStationDamage"));
+								GameUtil.SendTransmission(Constant.BEEBOOP_LEFT, GameState.inSystem, GameState.inEntity, GameState.text.GetText("spaceStationDamage"));
 							}
 						}
 					}

@@ -6,12 +6,12 @@ namespace Startron
         {
             if (GameState.storyPoint == 0 && GameState.cosmosClock == 10 && GameState.transmissions.Count == 0)
             {
-                GameUtil.SendTransmission(0, 0, 1, GameState.text.GetText("story1"));
+                GameUtil.SendTransmission(Constant.CATTO_RIGHT, 0, 1, GameState.text.GetText("story1"));
             }
 
             if (GameState.storyPoint == 0 && GameState.perspective == Constant.PERS_STATION)
             {
-                GameUtil.SendTransmission(0, GameState.text.GetText("story2"));
+                GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story2"));
                 GameState.storyPoint++;
             }
 
@@ -23,7 +23,7 @@ namespace Startron
                 InventoryUtil.GetAmount(GameState.inventory, 141) >= 7
             )
             {
-                GameUtil.SendTransmission(0, GameState.text.GetText("story3"));
+                GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story3"));
                 GameState.storyPoint++;
             }
 
@@ -61,12 +61,12 @@ namespace Startron
                     {
                         if (isOverDeposit == true)
                         {
-                            GameUtil.SendTransmission(0, GameState.text.GetText("story4"));
+                            GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story4"));
                             GameState.storyPoint++;
                         }
                         else if (GameState.GetLastTransmission() == null || GameState.GetLastTransmission().text != GameState.text.GetText("story4N"))
                         {
-                            GameUtil.SendTransmission(0, GameState.text.GetText("story4N"));
+                            GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story4N"));
                         }
                     }
                 }
@@ -74,7 +74,7 @@ namespace Startron
 
             if (GameState.storyPoint == 3 && GameState.poweredMineFlag == true)
             {
-                GameUtil.SendTransmission(0, GameState.text.GetText("story5"));
+                GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story5"));
                 GameState.storyPoint++;
             }
 
@@ -105,20 +105,20 @@ namespace Startron
 
                 if (hasMine == true)
                 {
-                    GameUtil.SendTransmission(0, GameState.text.GetText("story6"));
+                    GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story6"));
                     GameState.storyPoint++;
                 }
             }
 
             if (GameState.storyPoint == 5 && GameState.poweredRefineryFlag == true)
             {
-                GameUtil.SendTransmission(0, GameState.text.GetText("story7"));
+                GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story7"));
                 GameState.storyPoint++;
             }
 
             if (GameState.storyPoint == 6 && GameState.poweredYardFlag == true)
             {
-                GameUtil.SendTransmission(0, GameState.text.GetText("story8"));
+                GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story8"));
                 GameState.storyPoint++;
             }
         }

@@ -92,13 +92,13 @@ namespace Startron
 							&& GameState.GetLastTransmission().systemIndex == GameState.inSystem
 							&& GameState.GetLastTransmission().entityIndex == GameState.inEntity)
 						{
-							GameUtil.SendTransmission((byte)8, GameState.inSystem, GameState.inEntity, GameState.text.GetText("pirateClue"));
+							GameUtil.SendTransmission(Constant.VECTRON_RIGHT, GameState.inSystem, GameState.inEntity, GameState.text.GetText("pirateClue"));
 						}
 
 						// Pirate new clue
 						else
 						{
-							GameUtil.SendTransmission((byte)8, GameState.inSystem, GameState.inEntity, GameState.text.GetText("pirate1") + entity.name + GameState.text.GetText("pirate2"));
+							GameUtil.SendTransmission(Constant.VECTRON_RIGHT, GameState.inSystem, GameState.inEntity, GameState.text.GetText("pirate1") + entity.name + GameState.text.GetText("pirate2"));
 						}
 					}
 					else if (entity.type != Constant.ENT_MATERIAL)
