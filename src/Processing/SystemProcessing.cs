@@ -141,16 +141,16 @@ namespace Startron
 						}
 						else
 						{
-							for (int impact = 0; impact < Constant.MATERIAL_LOOT_TABLE_PASSES; impact++)
+							for (int pass = 0; pass < Constant.MATERIAL_LOOT_TABLE_PASSES; pass++)
 							{
-								int random1 = random.Next(100);
+								int roll = random.Next(100);
 								byte previousChance = 0;
 						
 								for (int table = 0; table < Constant.MATERIAL_LOOT_TABLE.GetLength(0); table++)
 								{
-									if (random1 >= previousChance && random1 < Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_CHANCE_ID])
+									if (roll >= previousChance && roll < Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_CHANCE_ID])
 									{
-										InventoryUtil.Give(GameState.inventory, Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_TYPE_ID], (short)(byte)random.Next(Constant.MIN_LOOT_QUANTITY, Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_MAX_AMOUNT_ID]));
+										InventoryUtil.Give(GameState.inventory, Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_TYPE_ID], (short)random.Next(Constant.MIN_LOOT_QUANTITY, Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_MAX_AMOUNT_ID]));
 									}
 
 									previousChance = Constant.MATERIAL_LOOT_TABLE[table, Constant.LOOT_CHANCE_ID];
