@@ -225,9 +225,9 @@ namespace Startron
 
                     if (input.enterKey || input.spaceKey)
                     {
-                        if (Constant.ADDONS_MENU[GameState.menuChoice, 0] == 3 || Constant.ADDONS_MENU[GameState.menuChoice, 0] == 5 || Constant.ADDONS_MENU[GameState.menuChoice, 0] == 4)
+                        if (Constant.ADDONS_MENU[GameState.menuChoice, 0] == Constant.ADDON_PINK_THRUSTERS || Constant.ADDONS_MENU[GameState.menuChoice, 0] == Constant.ADDON_MINT_THRUSTERS || Constant.ADDONS_MENU[GameState.menuChoice, 0] == Constant.ADDON_CYAN_THRUSTERS)
                         {
-                            if ((Constant.ADDONS_MENU[GameState.menuChoice, 0] == 3 && GameState.engineColour == 12) || (Constant.ADDONS_MENU[GameState.menuChoice, 0] == 5 && GameState.engineColour == 10) || (Constant.ADDONS_MENU[GameState.menuChoice, 0] == 4 && GameState.engineColour == 9))
+                            if ((Constant.ADDONS_MENU[GameState.menuChoice, 0] == Constant.ADDON_PINK_THRUSTERS && GameState.engineColour == 12) || (Constant.ADDONS_MENU[GameState.menuChoice, 0] == Constant.ADDON_MINT_THRUSTERS && GameState.engineColour == 10) || (Constant.ADDONS_MENU[GameState.menuChoice, 0] == Constant.ADDON_CYAN_THRUSTERS && GameState.engineColour == 9))
                             {
                                 GameUtil.SetWarning(GameState.text.GetText("alreadyPurchased"));
                                 return;
@@ -237,13 +237,13 @@ namespace Startron
                             {
                                 switch (Constant.ADDONS_MENU[GameState.menuChoice, 0])
                                 {
-                                    case 3:
+                                    case Constant.ADDON_PINK_THRUSTERS:
                                         GameState.engineColour = 12;
                                         break;
-                                    case 4:
+                                    case Constant.ADDON_CYAN_THRUSTERS:
                                         GameState.engineColour = 9;
                                         break;
-                                    case 5:
+                                    case Constant.ADDON_MINT_THRUSTERS:
                                         GameState.engineColour = 10;
                                         break;
                                 }
