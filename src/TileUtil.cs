@@ -12,8 +12,8 @@ namespace Startron {
         }
 
         public static byte GetTileFromResource(byte resource) {
-            if (Constant.RESOURCE_TILES.TryGetValue(resource, out byte type)) {
-                return type;
+            if (Constant.RESOURCE_TILES.TryGetValue(resource, out byte tile)) {
+                return tile;
             }
             return 0;
         }
@@ -27,7 +27,7 @@ namespace Startron {
             }
         }
 
-        public static void DesconstructTile(Entity entity, int tileX, int tileY) {
+        public static void DeconstructTile(Entity entity, int tileX, int tileY) {
             byte tile = entity.map[tileX, tileY + entity.height / 2];
             switch (tile) {
                 case 0:
@@ -57,8 +57,7 @@ namespace Startron {
                     if (tile >= 240) {
                         GameUtil.SetMessage(GameState.text.GetText("collectibleWarning"));
                     }
-                    else
-                    if (entity.type == Constant.ENT_PLANET) {
+                    else if (entity.type == Constant.ENT_PLANET) {
                         entity.map[tileX, tileY + entity.height / 2] = 15;
                     }
                     else {

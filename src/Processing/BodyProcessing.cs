@@ -235,7 +235,7 @@ namespace Startron
 											}
 										}
 
-										TileUtil.DesconstructTile(entity, standerPosX, standerPosY);
+										TileUtil.DeconstructTile(entity, standerPosX, standerPosY);
 										TileUtil.ClearSupply(entity, standerPosX, standerPosY);
 										GameState.supplyTicks = 8;
 									}
@@ -622,7 +622,7 @@ namespace Startron
 								}
 								else if (standerGround == 205)
 								{
-									TileUtil.DesconstructTile(entity, rp, rq);
+									TileUtil.DeconstructTile(entity, rp, rq);
 								}
 							}
 						}
