@@ -61,7 +61,7 @@ namespace Startron {
 
                     NCurses.attrset((int)NCurses.COLOR_PAIR(linuxColourPair));
                     //Printing a space inverts the colours! because of course it did!
-                    if (linuxColourPair == (short)0) {
+                    if (linuxColourPair == 0) {
                         NCurses.mvaddstr(y, x, Encoding.UTF8.GetBytes(" "));
                     }
                     else {

@@ -412,14 +412,14 @@ namespace Startron
             DrawText(text.GetText("quit"), 1, screenHeight - 2, 'q');
 
             if(STRUCTURE_CHARACTERS.TryGetValue(levelAir, out var aboveVal))
-                DrawButton(text.GetText("aboveGround") + text.GetTileName(levelAir) + " " + aboveVal.ToString(), (short)1, 18, screenHeight - 5);
+                DrawButton(text.GetText("aboveGround") + text.GetTileName(levelAir) + " " + aboveVal.ToString(), 1, 18, screenHeight - 5);
             else
-                DrawButton(text.GetText("aboveGround") + text.GetTileName(levelAir), (short)1, 18, screenHeight - 5);
+                DrawButton(text.GetText("aboveGround") + text.GetTileName(levelAir), 1, 18, screenHeight - 5);
 
             if(STRUCTURE_CHARACTERS.TryGetValue(levelGround, out var groundVal))
-                DrawButton(text.GetText("onGround") + text.GetTileName(levelGround) + " " + groundVal.ToString(), (short)1, 18, screenHeight - 3);
+                DrawButton(text.GetText("onGround") + text.GetTileName(levelGround) + " " + groundVal.ToString(), 1, 18, screenHeight - 3);
             else
-                DrawButton(text.GetText("onGround") + text.GetTileName(levelGround), (short)1, 18, screenHeight - 3);
+                DrawButton(text.GetText("onGround") + text.GetTileName(levelGround), 1, 18, screenHeight - 3);
         }
 
         private static void DrawBuildMenu()
@@ -460,7 +460,7 @@ namespace Startron
 
             if(BUILDING_IMAGES.TryGetValue(choice.tile, out var image))
             {
-                DrawBox((short)0, 1, 11, 19, 19);
+                DrawBox(0, 1, 11, 19, 19);
                 DrawImage(image, 2, 12);
             }
         }

@@ -257,7 +257,7 @@ namespace Startron
                 DrawText(text.GetText("music"), 1, screenHeight - 4, 'm');
             DrawText(text.GetText("quit"), 1, screenHeight - 2, 'q');
 
-            DrawButton(text.GetText("pan"), (short)1, 18, screenHeight - 3);
+            DrawButton(text.GetText("pan"), 1, 18, screenHeight - 3);
         }
     }
 }
