@@ -65,12 +65,12 @@ namespace Startron {
 
         public static byte GetRandomFrame(byte species) {
             switch (species) {
-                case 1: return (byte) random.Next(4);
-                case 2: return (byte) (4 + random.Next(4));
-                case 3: return (byte) (8 + random.Next(4));
-                case 4: return (byte) (12 + random.Next(4));
-                case 5: return (byte) (16 + random.Next(4));
-                case 6: return (byte) (20 + random.Next(4));
+                case Constant.CATTO: return (byte) (Constant.CATTO_RIGHT + random.Next(4));
+                case Constant.BEEBOOP: return (byte) (Constant.BEEBOOP_RIGHT + random.Next(4));
+                case Constant.VECTRON: return (byte) (Constant.VECTRON_RIGHT + random.Next(4));
+                case Constant.LINTORIAN: return (byte) (Constant.LINTORIAN_RIGHT + random.Next(4));
+                case Constant.GROG_A: return (byte) (Constant.GROG_A_RIGHT + random.Next(4));
+                case Constant.GROG_B: return (byte) (Constant.GROG_B_RIGHT + random.Next(4));
                 default: return 0;
             }
         }

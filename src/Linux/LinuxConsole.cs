@@ -73,7 +73,7 @@ namespace Startron {
             //Redraw window every 1 second (Optionally)
             if (GameState.refreshLinuxTerminalOnDraw) {
                 long millis = ProgramUtil.GetMillis();
-                if (millis >= lastWindowUpdate + 1000) {
+                if (millis >= lastWindowUpdate + Constant.LINUX_WINDOW_UPDATE_TICK) {
                     NCurses.redrawwin(screenPointer);
                     lastWindowUpdate = millis;
                 }
