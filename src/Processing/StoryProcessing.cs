@@ -80,7 +80,7 @@ namespace Startron
 
             if (GameState.storyPoint == 4)
             {
-                var hasMine = false;
+                var hasRefinery = false;
 
                 if (GameState.inEntity > -1 && GameState.inEntity < GameState.systems[GameState.inSystem].entities.Length)
                 {
@@ -94,16 +94,16 @@ namespace Startron
                         {
                             for (int j = 0; j < area; j++)
                             {
-                                if (e.map[i, j] == 107)
+                                if (e.map[i, j] == Constant.TIL_REFINERY)
                                 {
-                                    hasMine = true;
+                                    hasRefinery = true;
                                 }
                             }
                         }
                     }
                 }
 
-                if (hasMine == true)
+                if (hasRefinery == true)
                 {
                     GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story6"));
                     GameState.storyPoint++;
