@@ -16,11 +16,11 @@ namespace Startron
             }
 
             if (GameState.storyPoint == 1 &&
-                InventoryUtil.GetAmount(GameState.inventory, 133) >= 2 &&
-                InventoryUtil.GetAmount(GameState.inventory, 128) >= 1 &&
-                InventoryUtil.GetAmount(GameState.inventory, 129) >= 1 &&
-                InventoryUtil.GetAmount(GameState.inventory, 136) >= 4 &&
-                InventoryUtil.GetAmount(GameState.inventory, 141) >= 7
+                InventoryUtil.GetAmount(GameState.inventory, Constant.RES_CRAYONS) >= 2 &&
+                InventoryUtil.GetAmount(GameState.inventory, Constant.RES_JUICE) >= 1 &&
+                InventoryUtil.GetAmount(GameState.inventory, Constant.RES_FLUFF) >= 1 &&
+                InventoryUtil.GetAmount(GameState.inventory, Constant.RES_SUNLIGHT_CUP) >= 4 &&
+                InventoryUtil.GetAmount(GameState.inventory, Constant.RES_SOFT_METAL) >= 7
             )
             {
                 GameUtil.SendTransmission(Constant.CATTO_RIGHT, GameState.text.GetText("story3"));
