@@ -196,7 +196,7 @@ namespace Startron
 						{
 							if (input.tKey || input.backSpaceKey)
 							{
-								if (AttributeUtil.Contains(GameState.damages, 4))
+								if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_TELEPOPPER))
 								{
 									GameUtil.SetWarning(GameState.text.GetText("damagedTelepopper"));
 								}
@@ -245,7 +245,7 @@ namespace Startron
 							{
 								if (TileUtil.TileIsMinable(GameState.levelGround))
 								{
-									if (AttributeUtil.Contains(GameState.damages, 4))
+									if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_TELEPOPPER))
 									{
 										GameUtil.SetWarning(GameState.text.GetText("telepopperMiningDoubled"));
 										GameState.mineTick = 40;
@@ -258,7 +258,7 @@ namespace Startron
 							}
 							else if (input.lKey)
 							{
-								if (AttributeUtil.Contains(GameState.damages, 4))
+								if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_TELEPOPPER))
 								{
 									GameUtil.SetWarning(GameState.text.GetText("damagedTelepopper"));
 								}
@@ -285,7 +285,7 @@ namespace Startron
 					{
 						if (input.tKey || input.backSpaceKey || input.nKey)
 						{
-							if (AttributeUtil.Contains(GameState.damages, 4))
+							if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_TELEPOPPER))
 							{
 								GameUtil.SetWarning(GameState.text.GetText("damagedTelepopper"));
 							}
@@ -421,7 +421,7 @@ namespace Startron
 							{
 								if (input.enterKey || input.spaceKey)
 								{
-									if (AttributeUtil.Contains(GameState.damages, 4))
+									if (AttributeUtil.Contains(GameState.damages, Constant.DAMAGE_TELEPOPPER))
 									{
 										GameUtil.SetWarning(GameState.text.GetText("damagedTelepopper"));
 									}

@@ -79,9 +79,9 @@ namespace Startron
                     {
                         if (GameState.room == Constant.ROOM_MAIN)
                         {
-                            if (AttributeUtil.Contains(GameState.collectibles, 253) == false)
+                            if (AttributeUtil.Contains(GameState.collectibles, Constant.TIL_FLAG) == false)
                             {
-                                AttributeUtil.Add(GameState.collectibles, 253);
+                                AttributeUtil.Add(GameState.collectibles, Constant.TIL_FLAG);
                                 GameUtil.SetMessage(GameState.text.GetText("collectedCollectible") + GameState.text.GetTileName(253));
                             }
                             

@@ -280,10 +280,10 @@ namespace Startron {
 			// Hotkeys Box
 
 			DrawUtil.DrawBox(6, 0, GameState.screenHeight - 15, 16, GameState.screenHeight);
-			if (AttributeUtil.Contains(GameState.addons, 2)) {
+			if (AttributeUtil.Contains(GameState.addons, Constant.ADDON_WORM_HOLE)) {
 				DrawUtil.DrawText(GameState.text.GetText("wormHoleTravel"), 1, GameState.screenHeight - 14, 'h');
 			}
-			if (AttributeUtil.Contains(GameState.addons, 1)) {
+			if (AttributeUtil.Contains(GameState.addons, Constant.ADDON_GRABBER)) {
 				DrawUtil.DrawText(GameState.text.GetText("grabber"), 1, GameState.screenHeight - 12, 'g');
 			}
 			DrawUtil.DrawText(GameState.text.GetText("flag"), 1, GameState.screenHeight - 10, 'f');
