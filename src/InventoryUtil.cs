@@ -8,12 +8,12 @@ namespace Startron {
         public static void Give(short[,] inventory, byte resource, short amount) {
             bool found = false;
             for (int i = 0; i < Constant.INVENTORY_SIZE && !found; i++) {
-                if (inventory[i, Constant.RESOURCE_TYPE] == resource) {
-                    if (inventory[i, Constant.RESOURCE_QUANTITY] < 32767 - amount) {
-                        inventory[i, Constant.RESOURCE_QUANTITY] += amount;
+                if (inventory[i, 0] == resource) {
+                    if (inventory[i, 1] < 32767 - amount) {
+                        inventory[i, 1] += amount;
                     }
                     else {
-                        inventory[i, Constant.RESOURCE_QUANTITY] = 32766;
+                        inventory[i, 1] = 32766;
                     }
                     found = true;
                 }
@@ -21,13 +21,13 @@ namespace Startron {
             if (!found) {
                 bool added = false;
                 for (int i = 0; i < Constant.INVENTORY_SIZE && !added; i++) {
-                    if (inventory[i, Constant.RESOURCE_TYPE] == 0) {
-                        inventory[i, Constant.RESOURCE_TYPE] = resource;
-                        if (inventory[i, Constant.RESOURCE_QUANTITY] < 32767 - amount) {
-                            inventory[i, Constant.RESOURCE_QUANTITY] += amount;
+                    if (inventory[i, 0] == 0) {
+                        inventory[i, 0] = resource;
+                        if (inventory[i, 1] < 32767 - amount) {
+                            inventory[i, 1] += amount;
                         }
                         else {
-                            inventory[i, Constant.RESOURCE_QUANTITY] = 32766;
+                            inventory[i, 1] = 32766;
                         }
                         added = true;
                     }
@@ -48,10 +48,10 @@ namespace Startron {
 
         public static void Take(short[,] inventory, byte resource, byte amount) {
             for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
-                if (inventory[i, Constant.RESOURCE_TYPE] == resource && inventory[i, Constant.RESOURCE_QUANTITY] >= amount) {
-                    inventory[i, Constant.RESOURCE_QUANTITY] -= amount;
-                    if (inventory[i, Constant.RESOURCE_QUANTITY] == 0) {
-                        inventory[i, Constant.RESOURCE_TYPE] = 0;
+                if (inventory[i, 0] == resource && inventory[i, 1] >= amount) {
+                    inventory[i, 1] -= amount;
+                    if (inventory[i, 1] == 0) {
+                        inventory[i, 0] = 0;
                         inventory[i, 2] = 0;
                         inventory[i, 3] = 0;
                     }
@@ -62,8 +62,8 @@ namespace Startron {
 
         public static int GetAmount(short[,] inventory, byte resource) {
             for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
-                if (inventory[i, Constant.RESOURCE_TYPE] == resource) {
-                    return inventory[i, Constant.RESOURCE_QUANTITY];
+                if (inventory[i, 0] == resource) {
+                    return inventory[i, 1];
                 }
             }
             return 0;
@@ -71,7 +71,7 @@ namespace Startron {
 
         public static void IncreaseRate(short[,] inventory, byte resource) {
             for (int i = 0; i < Constant.INVENTORY_SIZE; i++) {
-                if (inventory[i, Constant.RESOURCE_TYPE] == resource) {
+                if (inventory[i, 0] == resource) {
                     inventory[i, 2]++;
                     break;
                 }
@@ -93,13 +93,13 @@ namespace Startron {
         public static void ApplyRates(Entity entity, float multiplier) {
             short[,] inventory = entity.inventory;
             for (int j = 0; j < Constant.INVENTORY_SIZE; j++) {
-                if (inventory[j, Constant.RESOURCE_TYPE] != 0 && inventory[j, 3] > 0) {
+                if (inventory[j, 0] != 0 && inventory[j, 3] > 0) {
                     short amount = (short) (inventory[j, 3] * multiplier);
-                    if (inventory[j, Constant.RESOURCE_QUANTITY] < 32767 - amount) {
-                        inventory[j, Constant.RESOURCE_QUANTITY] += amount;
+                    if (inventory[j, 1] < 32767 - amount) {
+                        inventory[j, 1] += amount;
                     }
                     else {
-                        inventory[j, Constant.RESOURCE_QUANTITY] = 32766;
+                        inventory[j, 1] = 32766;
                     }
                     entity.ModifyRating(Constant.RATING_PRODUCTION, amount);
                 }
