@@ -17,7 +17,7 @@ namespace Startron
                 }
                 if(input.downKey||input.enterKey)
                 {
-                    if(GameState.captainsLogLine<15)
+                    if(GameState.captainsLogLine<Constant.CAPTAINS_LOG_LINE_COUNT-1)
                     {
                         GameState.captainsLog[GameState.captainsLogLine]=GameState.typedString;
                         GameState.captainsLogLine++;
